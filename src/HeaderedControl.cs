@@ -1,0 +1,20 @@
+using System.Windows;
+
+public class HeaderedControl : App.ControlBase
+{
+    /// <summary>
+    /// Property for <see cref="Header"/>.
+    /// </summary>
+    public static readonly DependencyProperty HeaderProperty = DependencyProperty.Register(
+        nameof(Header),
+        typeof(object),
+        typeof(HeaderedControl),
+        new PropertyMetadata(null)
+    );
+
+    public object Header
+    {
+        get => GetValue(HeaderProperty);
+        set => SetValue(HeaderProperty, value);
+    }
+}
