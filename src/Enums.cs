@@ -22,4 +22,5 @@ public enum ColorTheme : int
     Default = 0,
     Dark = 1,
     Violet = 2,
+    Light = 3,
 }

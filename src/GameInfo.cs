@@ -2,7 +2,7 @@
  * Holds one catalogue entry as System.Text.Json fills it. Each public property maps to a JSON key
  * through JsonPropertyName and simply stores into its backing field, so the key spelling decides
  * what gets read, not the C# name. The one computed member is GameCover, which hands out a shared
- * placeholder image until a cover fetched by TitleID has been stored, then returns that cover; kmj
+ * placeholder image until a cover fetched by TitleID has been stored, then returns that cover; OnPropertyChanged
  * is called once the cover is stored. Reading GameCover is what starts the fetch, so nothing loads
  * until a binding or caller asks for it.
  */
@@ -371,13 +371,13 @@ public sealed class GameInfo : ViewModelBase {
             this.LoadCover();
             return GlobalState.logoImage;
         }
-        // Private so that only LoadCover can replace the cover; setting it does not call kmj by
+        // Private so that only LoadCover can replace the cover; setting it does not call OnPropertyChanged by
         // itself.
         private set => this.gameCover = value;
     }
 
     /// <summary>
-    /// Fetches the cover for this TitleID, stores it and then calls kmj; a null result stores
+    /// Fetches the cover for this TitleID, stores it and then calls OnPropertyChanged; a null result stores
     /// nothing and calls nothing, so the next read tries again.
     /// </summary>
     private async void LoadCover() {
@@ -392,7 +392,7 @@ public sealed class GameInfo : ViewModelBase {
             this.GameCover = cover;
             // Runs only after the cover is stored, so any read of GameCover from this point
             // returns the cover rather than the placeholder.
-            this.kmj(StringTable2.net(-1980130153));
+            this.OnPropertyChanged(StringTable2.net(-1980130153));
         }
     }
 }

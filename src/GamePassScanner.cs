@@ -81,7 +81,7 @@ internal static class GamePassScanner
                 if (!File.Exists(Path.Combine((string)o2, "MicrosoftGame.config")) && !File.Exists(Path.Combine((string)o2, "AppxManifest.xml")))
                     continue;
 
-                Guid BHID_SFObject = new Guid("0x4f83a222b834ce44bc4f890000400000f4017d14b19bb44b8aa372084b810000de125004dd923f4d907326cb65e70000e3425cf2d84eb040b1bcf0edeb1b39b700000000");
+                Guid BHID_SFObject = typeof(IShellItemHandle).GUID;
 
                 // The first call passes a zero length and an empty builder, which fills in
                 // packageFamilyNameLength. Only a result of 122 leads to the second call, made
@@ -160,7 +160,7 @@ internal static class GamePassScanner
                             {
                                 GameName = GameName,
                                 GameId = packageFamilyName.ToString(),
-                                Distribution = Host.DistributionPlatform.GamePass,
+                                Distribution = App.DistributionPlatform.GamePass,
                                 LaunchUri = sexyName
                             });
                         }

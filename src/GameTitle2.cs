@@ -22,7 +22,7 @@ public sealed class GameTitle2 : ViewModelBase
 {
     /// <summary>
     /// Backing fields for the JSON-mapped properties. Their setters only assign and raise no change
-    /// notification, so a binding sees a new value only after an explicit RefreshVisualElements
+    /// notification, so a binding sees a new value only after an explicit OnPropertyChanged
     /// call.
     /// </summary>
     private int _titleid;
@@ -346,7 +346,7 @@ public sealed class GameTitle2 : ViewModelBase
     /// <summary>
     /// This command marks or unmarks the title as a tracked title.
     /// </summary>
-    public RelayCommand3 ChangeTrackTitle => new(TrackedChanged, null);
+    public RelayCommand ChangeTrackTitle => new(TrackedChanged, null);
 
     /// <summary>
     /// Adjusts if the title should be tracked.
@@ -361,7 +361,7 @@ public sealed class GameTitle2 : ViewModelBase
 
         // IsTracked has a plain setter, so the computed IsTrackedBindable is refreshed by name to
         // update its bindings.
-        RefreshVisualElements(nameof(IsTrackedBindable));
+        OnPropertyChanged(nameof(IsTrackedBindable));
         // Each CollectionView.Refresh re-applies its filter and sort, so the title moves into or
         // out of the tracked list without reloading. Nothing is refreshed when no child context
         // exists.
@@ -393,7 +393,7 @@ public sealed class GameTitle2 : ViewModelBase
         else GameCover = img;
         // The private setter only stores the image. This call makes the binding read the getter
         // again, which now returns the cached image instead of the logo.
-        RefreshVisualElements(big ? "BigGameCover" : "GameCover");
+        OnPropertyChanged(big ? "BigGameCover" : "GameCover");
     }
 
     /// <summary>
@@ -486,14 +486,14 @@ public sealed class GameTitle2 : ViewModelBase
     /// Command for creating a desktop shortcut to this game.
     /// </summary>
     [JsonIgnore]
-    public RelayCommand3 CreateDesktopShortcutCommand => new(CreateDesktopShortcut, null);
+    public RelayCommand CreateDesktopShortcutCommand => new(CreateDesktopShortcut, null);
 
 
     /// <summary>
     /// Command to remove this game from the recently added game platform
     /// </summary>
     [JsonIgnore]
-    public RelayCommand3 RemoveFromRecentTrainerListCommand => new(RemoveFromListRecent, null);
+    public RelayCommand RemoveFromRecentTrainerListCommand => new(RemoveFromListRecent, null);
 
     /// <summary>
     /// The position of this game in its parent collection

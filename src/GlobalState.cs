@@ -68,9 +68,9 @@ internal static class GlobalState
 
 	private static readonly ObservableCollection<GameTitle2> _allGames;
 
-	internal static readonly BitmapImage? logoImage;
+	internal static BitmapImage? logoImage;
 
-	internal static readonly BitmapImage? bannerImage;
+	internal static BitmapImage? bannerImage;
 
 	private static readonly object _logLock;
 
@@ -127,13 +127,27 @@ internal static class GlobalState
 		// other exception escapes the constructor.
 		try
 		{
-			logoImage = new BitmapImage(new Uri(StringTable2.GetString(-1980109301)));
-			bannerImage = new BitmapImage(new Uri(StringTable2.GetString(-1980109255)));
+			LoadImages();
 		}
 		catch (IOException)
 		{
 		}
 	}
+
+	/// <summary>
+	/// Kept out of the static constructor, so that an imaging assembly that cannot be loaded
+	/// (a FileNotFoundException) is caught there like any other IOException.
+	/// </summary>
+	private static void LoadImages()
+	{
+		logoImage = new BitmapImage(new Uri(StringTable2.GetString(-1980109301)));
+		bannerImage = new BitmapImage(new Uri(StringTable2.GetString(-1980109255)));
+	}
+
+	/// <summary>
+	/// The avatar shown until the user picks one: the program's logo.
+	/// </summary>
+	public static BitmapSource? DefaultAvatar => logoImage;
 
 	public static async Task LoadAllGamesAsync()
 	{

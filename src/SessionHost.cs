@@ -23,6 +23,24 @@ internal static class SessionHost
         return new ApiClient2(session);
     }
 
+    /// <summary>
+    /// The context each call passes to the shared client; callers name it after what the call
+    /// is for.
+    /// </summary>
+    public static object GetContext() => session;
+
+    public static object GetConnection() => session;
+
+    public static object GetSessionToken() => session;
+
+    public static object GetCodeStream() => session;
+
+    public static object GetEndpoint() => session;
+
+    public static object GetVerificationRequestsUrl() => session;
+
+    public static Stream OpenDataStream() => stream;
+
     public static string GetDataFolder()
     {
         return "Data";

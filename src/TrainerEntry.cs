@@ -2,7 +2,7 @@
  * Turns one trainer record into display values for a card. The constructor shortens the feature
  * text to at most eight option lines, joins the store labels into one string and seeds the user
  * rating, while the other properties read the record on every get. Three commands act on the
- * record: launch it, download it into a row, or open its standalone download page. Launching and
+ * record: launch it, download it into the library, or open its standalone download page. Launching and
  * offline download need an AIO file name, and standalone download needs it to be empty, so a card
  * offers only one of the two paths.
  */
@@ -20,10 +20,13 @@ public sealed class TrainerEntry : ViewModelBase
 {
     private readonly GameInfo _onlineTrainer;
     /// <summary>
-    /// Row index handed on unchanged to the offline download.
+    /// The id of the game's title, handed on unchanged to the offline download.
     /// </summary>
-    private readonly int _selectedRow;
-    private readonly bool _isOffline;
+    private readonly int _titleId;
+    /// <summary>
+    /// Whether the game's title is free.
+    /// </summary>
+    private readonly bool _isFree;
     /// <summary>
     /// Stays false until the first rating assignment, so the stored rating set by the constructor
     /// is not sent back to the service.
@@ -34,11 +37,11 @@ public sealed class TrainerEntry : ViewModelBase
     /// </summary>
     private double _userRating = -1d;
 
-    public TrainerEntry(GameInfo onlineTrainer, int selectedRow, bool isOffline)
+    public TrainerEntry(GameInfo onlineTrainer, int titleId, bool isFree)
     {
-        _selectedRow = selectedRow;
+        _titleId = titleId;
         _onlineTrainer = onlineTrainer;
-        _isOffline = isOffline;
+        _isFree = isFree;
 
         // Only the text before the first period is kept. Newlines and one table string are
         // removed, and the rest is split on commas. Trim applies to the whole text, not to each
@@ -137,14 +140,15 @@ public sealed class TrainerEntry : ViewModelBase
     /// <summary>
     /// Each get creates a new command object.
     /// </summary>
-    public RelayCommand3 UseTrainerCommand => new RelayCommand3(OnUseTrainer, CanUseTrainer);
-    public RelayCommand3 DownloadOfflineTrainerCommand => new RelayCommand3(OnDownloadTrainer, CanDownloadOfflineTrainer);
-    public RelayCommand3 DownloadTrainerCommand => new RelayCommand3(OnDownloadStandaloneTrainer, CanDownloadStandaloneTrainer);
+    public RelayCommand UseTrainerCommand => new RelayCommand(OnUseTrainer, CanUseTrainer);
+    public RelayCommand DownloadOfflineTrainerCommand => new RelayCommand(OnDownloadTrainer, CanDownloadOfflineTrainer);
+    public RelayCommand DownloadTrainerCommand => new RelayCommand(OnDownloadStandaloneTrainer, CanDownloadStandaloneTrainer);
 
     private void OnUseTrainer(object p)
     {
-        // Online sessions with premium active show a notice instead of launching.
-        if (!_isOffline && ImageService.GetSession().IsPremiumActive())
+        // For a title that is not free, sessions with premium active show a notice instead of
+        // launching.
+        if (!_isFree && ImageService.GetSession().IsPremiumActive())
         {
             FrameworkContent.Show(new PremiumActiveNotice(), string.Empty);
             return;
@@ -159,7 +163,7 @@ public sealed class TrainerEntry : ViewModelBase
 
     private void OnDownloadTrainer(object p)
     {
-        ViewContextLocator.GetRootDataContext().DownloadTrainerFromDb(_onlineTrainer.Title, _onlineTrainer.ID, _selectedRow, trainerName: null);
+        ViewContextLocator.GetRootDataContext().DownloadTrainerFromDb(_onlineTrainer.Title, _onlineTrainer.ID, _titleId, trainerName: null);
     }
 
     private bool CanDownloadOfflineTrainer(object p)

@@ -244,10 +244,10 @@ public sealed class TrainerInfo : ViewModelBase
         get { return !IsOfflineFile; }
     }
 
-    public RelayCommand3 DeleteOfflineTrainerFromDiskCommand
+    public RelayCommand DeleteOfflineTrainerFromDiskCommand
     {
         // A new command is built on each read, with no can-execute check.
-        get { return new RelayCommand3(new Action<object>(DeleteFromDisk), null); }
+        get { return new RelayCommand(new Action<object>(DeleteFromDisk), null); }
     }
 
     private async void DeleteFromDisk(object parameter)

@@ -16,7 +16,7 @@ using System.Linq;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using App;
-using static Aurora.Shared.ApiRoutes;
+using static ApiRoutes;
 
 public sealed class TrainerListViewModel : ViewModelBase
 {
@@ -447,7 +447,7 @@ public sealed class TrainerListViewModel : ViewModelBase
     /// <summary>
     /// Opens the public platform-request page on the API domain; the title id is not passed.
     /// </summary>
-    public RelayCommand3 RequestNewPlatformCommand => new(_ =>
+    public RelayCommand RequestNewPlatformCommand => new(_ =>
     {
         try
         {
@@ -459,7 +459,7 @@ public sealed class TrainerListViewModel : ViewModelBase
         }
     }, null);
     
-    public RelayCommand3 RequestMoreOptionsCommand => new((_) =>
+    public RelayCommand RequestMoreOptionsCommand => new((_) =>
     {
         try
         {
@@ -473,7 +473,7 @@ public sealed class TrainerListViewModel : ViewModelBase
     }, null);
     
     
-    public RelayCommand3 RequestTrainerUpdateCommand => new((_) =>
+    public RelayCommand RequestTrainerUpdateCommand => new((_) =>
     {
         try
         {
@@ -486,14 +486,14 @@ public sealed class TrainerListViewModel : ViewModelBase
         }
     }, null);
     
-    public RelayCommand3 BoostPriorityCommand => new((_) =>
+    public RelayCommand BoostPriorityCommand => new((_) =>
     {
         // Navigates inside the app instead of opening a browser, by changing the page selected on
         // the root data context.
         ViewContextLocator.GetRootDataContext().SelectedPage = AppPage.Requests;  
     }, null);
 
-    public RelayCommand3 ShowMoreThreadsInBrowserCommand => new((_) =>
+    public RelayCommand ShowMoreThreadsInBrowserCommand => new((_) =>
     {
         try
         {
@@ -505,7 +505,7 @@ public sealed class TrainerListViewModel : ViewModelBase
         }
     }, null);
     
-    public RelayCommand3 OpenGameInWebsiteCommand => new(_ =>
+    public RelayCommand OpenGameInWebsiteCommand => new(_ =>
     {
         try
         {

@@ -4,7 +4,6 @@
  * choice in Result and then calls CloseAction. The host must assign CloseAction before a button is
  * pressed, or the panel will not close.
  */
-using AuraServiceLib.Entities;
 using System;
 using System.Windows;
 using System.Windows.Controls;

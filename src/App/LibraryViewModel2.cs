@@ -649,12 +649,12 @@ namespace App
             }
         }
 
-        public RelayCommand3 StartSearchCommand
+        public RelayCommand StartSearchCommand
         {
             get
             {
                 // Each read builds a new command that calls RefreshViews.
-                return new RelayCommand3(this.RefreshViews, null);
+                return new RelayCommand(this.RefreshViews, null);
             }
         }
 
@@ -676,13 +676,13 @@ namespace App
             }
         }
 
-        public RelayCommand3 ClearRecentTrainerListCommand
+        public RelayCommand ClearRecentTrainerListCommand
         {
             get
             {
                 // Clears the saved recent list; the resulting notification reaches
                 // OnRecentGamesChanged, which updates recentGames to match.
-                return new RelayCommand3(parameter => UserSettings.Instance.RecentGames.Clear(), null);
+                return new RelayCommand(parameter => UserSettings.Instance.RecentGames.Clear(), null);
             }
         }
 

@@ -18,7 +18,7 @@ public sealed partial class LogView : UserControl
 		InitializeComponent();
 	}
 
-    private void SearchTextBox_TextChanged(object sender, bcj<string> e)
+    private void SearchTextBox_TextChanged(object sender, ValueEventArgs<string> e)
     {
         if (((LibraryViewModel2)DataContext).StartSearchCommand.CanExecute(null))
         {

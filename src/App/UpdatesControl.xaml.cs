@@ -79,9 +79,10 @@ public sealed class HomeViewModel : ViewModelBase
         ViewContextLocator.RootView.RetryArea.Visibility = Visibility.Visible;
 
         //Check if the client is online first and if it's not online there is no point is trying to check the connection
-        if (ConnectionMonitor.Current.IsOffline())
+        if (ConnectionMonitor.Instance.IsOffline())
         {
             IsOffline = true;
+            OnPropertyChanged(nameof(IsOffline));
             Log("Offline");
         }
         else
@@ -100,6 +101,9 @@ public sealed class HomeViewModel : ViewModelBase
                 RequestedTrainersPercentage = serverResult.Trainers[0].Requested;
                 BoostedTrainersPercentage = serverResult.Trainers[0].Boosted;
                 FundedRequestsPercentage = serverResult.Trainers[0].Funded;
+                OnPropertyChanged(nameof(RequestedTrainersPercentage));
+                OnPropertyChanged(nameof(BoostedTrainersPercentage));
+                OnPropertyChanged(nameof(FundedRequestsPercentage));
 
                 Log("Connected");
                 Log("TrainersCount");
@@ -157,6 +161,7 @@ public sealed class HomeViewModel : ViewModelBase
             if (serverResult?.CoverImage is not null && serverResult.CoverImage.Count > 0) { 
                 // Only the first cover image is kept; any others are ignored.
                 CoverImage = serverResult.CoverImage[0];
+                OnPropertyChanged(nameof(CoverImage));
                 Log("CoverImageGrabbed");
             }
             
@@ -189,6 +194,14 @@ public sealed class HomeViewModel : ViewModelBase
     }
 
 
+    /// <summary>
+    /// Writes a step of the home page's load to the program's log.
+    /// </summary>
+    private static void Log(string message)
+    {
+        GlobalState.WriteLog(message);
+    }
+
     private async void LoadGames()
     {
         await GlobalState.LoadAllGamesAsync();
@@ -219,11 +232,11 @@ public sealed class HomeViewModel : ViewModelBase
         }
     }
 
-    public RelayCommand3 ViewAllTrainerUpdatesCommand
+    public RelayCommand ViewAllTrainerUpdatesCommand
     {
         get
         {
-            return new RelayCommand3(s =>
+            return new RelayCommand(s =>
             {
                 try
                 {
@@ -242,11 +255,11 @@ public sealed class HomeViewModel : ViewModelBase
     /// <summary>
     /// Opens the download page for Cosmos
     /// </summary>
-    public RelayCommand3 DownloadCosmosCommand
+    public RelayCommand DownloadCosmosCommand
     {
         get
         {
-            return new RelayCommand3(s =>
+            return new RelayCommand(s =>
             {
                 try
                 {

@@ -157,7 +157,7 @@ namespace App
 
 
         [JsonIgnore]
-        public RelayCommand3 OpenSettingsFolder => new(o =>
+        public RelayCommand OpenSettingsFolder => new(o =>
         {
             if (!File.Exists(GetSettingsFileLocationNew()))
             {
@@ -468,7 +468,7 @@ namespace App
             OnPropertyChanged(nameof(HeaderBackgroundImageInternal));
         }
 
-        private static void UpdateThemeBrushes(ColorTheme mode)
+        internal static void UpdateThemeBrushes(ColorTheme mode)
         {
             Application.Current.Resources.MergedDictionaries.Clear();
             Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri($"Theme/Wicked{mode.ToString()}.xaml", UriKind.RelativeOrAbsolute) });

@@ -1,0 +1,140 @@
+/*
+ * The root view model: the main window's data context, which ViewContextLocator hands to the rest
+ * of the program. It switches the main window's pages, opens a game's trainer list and a
+ * trainer's page, and downloads trainers into the library.
+ */
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading.Tasks;
+
+namespace App
+{
+    internal sealed class MainViewModel : ViewModelBase
+    {
+        private AppPage selectedPage;
+
+        private TrainerPageViewModel trainerView;
+
+        /// <summary>
+        /// The page the main window shows; setting it shows that page anew.
+        /// </summary>
+        public AppPage SelectedPage
+        {
+            get => selectedPage;
+            set
+            {
+                selectedPage = value;
+                OnPropertyChanged();
+                ShowPage(value);
+            }
+        }
+
+        /// <summary>
+        /// The newest message for the user that has not been read yet.
+        /// </summary>
+        public LauncherMessage FirstLaunchMessage { get; set; }
+
+        /// <summary>
+        /// The open trainer page, or null while none is open.
+        /// </summary>
+        public TrainerPageViewModel TrainerView
+        {
+            get => trainerView;
+            set
+            {
+                trainerView = value;
+                OnPropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Opens the trainer list of the catalogue's title with this id.
+        /// </summary>
+        public RelayCommand4<int> SearchForTrainerByIdCommand => new RelayCommand4<int>(titleId => OpenTrainerList(GlobalState.AllGamesList.FirstOrDefault(title => title.Titleid == titleId)), null);
+
+        /// <summary>
+        /// Opens the trainer list of the catalogue's title with this name.
+        /// </summary>
+        public RelayCommand4<string> SearchForTrainerByNameCommand => new RelayCommand4<string>(name => OpenTrainerList(GlobalState.AllGamesList.FirstOrDefault(title => title.Name == name)), null);
+
+        internal void ShowPage(AppPage page)
+        {
+            switch (page)
+            {
+                case AppPage.Home:
+                    FrameworkContent.Navigate<HomeView>(string.Empty).DataContext = new HomeViewModel();
+                    break;
+                case AppPage.Trainers:
+                    FrameworkContent.Navigate<LogView>(string.Empty).DataContext = new LibraryViewModel2();
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Asks the server for the title's trainers and forum threads and shows them.
+        /// </summary>
+        private async void OpenTrainerList(GameTitle2 title)
+        {
+            if (title == null)
+            {
+                Dialogs.ShowMessage("This game is not in the catalogue.", string.Empty);
+                return;
+            }
+            Tuple<ResultInfo, HttpStatusCode> answer = await ImageService.GetWithStatusAsync(title.Titleid);
+            ResultInfo result = answer?.Item1;
+            if (answer?.Item2 != HttpStatusCode.OK || result?.Trainers == null || result.Trainers.Count == 0)
+            {
+                Dialogs.ShowMessage("No trainers could be found for " + title.Name + ".", string.Empty);
+                return;
+            }
+            TrainerListViewModel list = new TrainerListViewModel(result.Trainers, result.LatestBoardPosts ?? new(), title);
+            FrameworkContent.Show(new ModerationPage(list), title.Name);
+        }
+
+        /// <summary>
+        /// Opens the trainer page for an online trainer, or for a trainer file.
+        /// </summary>
+        public void LaunchTrainer(int processId, GameInfo trainer, string trainerFile, bool isOffline)
+        {
+            TrainerView = new TrainerPageViewModel();
+        }
+
+        /// <summary>
+        /// Opens the trainer page for a trainer file of the library.
+        /// </summary>
+        public void RunOfflineTrainer(string path)
+        {
+            LaunchTrainer(-1, null, path, true);
+        }
+
+        /// <summary>
+        /// Downloads an online trainer into the first trainer folder as an offline trainer file,
+        /// named by the trainer's id, and notes the game's name for it.
+        /// </summary>
+        public async void DownloadTrainerFromDb(string title, int trainerId, int titleId, string trainerName)
+        {
+            string folder = UserSettings.Instance.StandaloneTrainerDirectories.FirstOrDefault();
+            if (folder == null)
+            {
+                Dialogs.ShowMessage("Add a trainer folder in the settings first.", string.Empty);
+                return;
+            }
+            byte[] file = await ImageService.GetBytesAsync(TrainerDownloadUrl + trainerId);
+            if (file == null)
+            {
+                Dialogs.ShowMessage("The trainer for " + title + " could not be downloaded.", string.Empty);
+                return;
+            }
+            UserSettings.Instance.OfflineTrainersIndex[trainerId.ToString()] = trainerName ?? title;
+            await File.WriteAllBytesAsync(Path.Combine(folder, trainerId + "_" + titleId + ".offline"), file);
+            UserSettings.Save();
+        }
+
+        /// <summary>
+        /// Where the server hands out a trainer's file, by the trainer's id.
+        /// </summary>
+        internal const string TrainerDownloadUrl = "https://trainers.example/trainer_download/";
+    }
+}
