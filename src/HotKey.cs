@@ -24,10 +24,14 @@ public sealed class HotKey : IEquatable<HotKey>
     [JsonIgnore]
     public int VirtualKeyCode;
 
-    public HotKey(Key k, ModifierKeys m = ModifierKeys.None)
+    /// <summary>
+    /// The parameters are named after the properties, so System.Text.Json reads a saved hotkey
+    /// back through this constructor.
+    /// </summary>
+    public HotKey(Key key, ModifierKeys modifiers = ModifierKeys.None)
     {
-        Key = k;
-        Modifiers = m;
+        Key = key;
+        Modifiers = modifiers;
     }
 
     /// <summary>

@@ -2,6 +2,8 @@
  * Shows dialog content (a MessageDialog, a LinkDialog) in a modal window over the main window and
  * answers with the content's Result once the content closes it.
  */
+using System;
+using System.Threading.Tasks;
 using System.Windows;
 
 namespace App
@@ -11,6 +13,24 @@ namespace App
         public static ConfirmChoice Show(string message, ConfirmChoice buttons, string caption)
         {
             return ShowDialog(new MessageDialog(message, buttons), caption);
+        }
+
+        public static Task<ConfirmChoice> ConfirmAsync(string message, ConfirmChoice buttons, string caption)
+        {
+            return Task.FromResult(Show(message, buttons, caption));
+        }
+
+        /// <summary>
+        /// Shows a notice once: the settings remember its id, and a notice already shown answers
+        /// None without showing again.
+        /// </summary>
+        public static Task<ConfirmChoice> ShowAsync(Guid id, string message, ConfirmChoice buttons, string caption)
+        {
+            if (!UserSettings.Instance.IgnoredMessages.Add(id))
+            {
+                return Task.FromResult(ConfirmChoice.None);
+            }
+            return ConfirmAsync(message, buttons, caption);
         }
 
         public static T ShowDialog<T>(IDialogResult<T> content, string caption)

@@ -10,6 +10,16 @@ namespace App
             DialogService2.ShowDialog(new MessageDialog(message, ConfirmChoice.Ok), title);
         }
 
+        public static void ShowSuccess(string message, string title)
+        {
+            ShowMessage(message, title);
+        }
+
+        public static void ShowInformation(string message, string title)
+        {
+            ShowMessage(message, title);
+        }
+
         /// <summary>
         /// Tells the user of something new, such as an unread message.
         /// </summary>

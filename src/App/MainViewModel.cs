@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 
 namespace App
 {
-    internal sealed class MainViewModel : ViewModelBase
+    internal sealed partial class MainViewModel : ViewModelBase
     {
         private AppPage selectedPage;
 
