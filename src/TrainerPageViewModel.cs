@@ -217,7 +217,7 @@ public sealed partial class TrainerPageViewModel : ViewModelBase
             // Sets the backing field directly, so the change notification is raised by hand before
             // the popup opens.
             this.selectedCheat = cheat;
-            RaisePropertyChanged(StringTable2.Get(-1980166085));
+            OnPropertyChanged(StringTable2.Get(-1980166085));
             Overlay.OverlayPopup.IsOpen = true;
         }
 
@@ -347,7 +347,7 @@ public sealed partial class TrainerPageViewModel : ViewModelBase
             if (TrainerSession.Instance.Connected)
                 TrainerSession.Instance.Disconnect();
 
-            if (ViewContextLocator.GetRootDataContext().MobileVM.MobileConnected)
+            if (ViewContextLocator.GetRootDataContext().MobileVM.Connected)
                 ViewContextLocator.GetRootDataContext().MobileVM.Disconnect();
 
             if (UserSettings.Instance.KeyboardRGB)

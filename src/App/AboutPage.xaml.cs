@@ -10,7 +10,7 @@ using System.Windows.Navigation;
 
 namespace App
 {
-	public sealed class AboutPage : UserControl, IComponentConnector
+	public sealed partial class AboutPage : UserControl, IComponentConnector
 	{
 		internal AboutPage pageRoot;
 

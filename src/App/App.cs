@@ -21,6 +21,7 @@ namespace App.Start
             UsageData.Instance.sessionStart = DateTime.UtcNow;
             app.Exit += (sender, e) =>
             {
+                _ = ViewContextLocator.GetRootDataContext().CloseTrainerAsync();
                 UserSettings.Save();
                 UsageData.Save();
             };

@@ -17,6 +17,28 @@ namespace App
 
         private TrainerPageViewModel trainerView;
 
+        public MainViewModel()
+        {
+            KeyboardHook.Start();
+        }
+
+        /// <summary>
+        /// The program's keyboard hook, which the trainer page hears its hotkeys through.
+        /// </summary>
+        public KeyboardHook KeyboardHook { get; } = new KeyboardHook();
+
+        /// <summary>
+        /// The link to the companion app.
+        /// </summary>
+        public TrainerSession MobileVM => TrainerSession.Instance;
+
+        /// <summary>
+        /// Uploads the open trainer to the companion app and opens the channel it syncs over.
+        /// </summary>
+        public RelayCommand SyncMobileAppCommand => new RelayCommand(async _ => await MobileVM.SyncDataAsync(), null);
+
+        public RelayCommand DisconnectMobileAppCommand => new RelayCommand(_ => MobileVM.Disconnect(), null);
+
         /// <summary>
         /// The page the main window shows; setting it shows that page anew.
         /// </summary>
@@ -94,11 +116,63 @@ namespace App
         }
 
         /// <summary>
-        /// Opens the trainer page for an online trainer, or for a trainer file.
+        /// Closes the open trainer page, and opens the trainer page for an online trainer's
+        /// record, or for a trainer file, with the trainer engine attaching to the given game
+        /// process (-1: the engine finds the game). The trainer counts as launched, and its game
+        /// becomes the first of the recent games.
         /// </summary>
-        public void LaunchTrainer(int processId, GameInfo trainer, string trainerFile, bool isOffline)
+        public async void LaunchTrainer(int processId, GameInfo trainer, string trainerFile, bool isOffline)
         {
-            TrainerView = new TrainerPageViewModel();
+            await CloseTrainerAsync();
+            TrainerEngine engine = TrainerEngine.Start(trainer, trainerFile, processId);
+            Trainer model;
+            GameTitle2 title = null;
+            if (isOffline)
+            {
+                TrainerInfo file = new TrainerInfo(new FileInfo(trainerFile));
+                int.TryParse(file.TrainerId, out int trainerId);
+                model = new Trainer(0, 0, trainerId, file.TrainerId, file.DisplayName, file.DisplayName, string.Empty, engine.HasLocalHotkeyHook);
+            }
+            else
+            {
+                title = GlobalState.AllGamesList.FirstOrDefault(game => game.Titleid == trainer.TitleID);
+                model = new Trainer(trainer.TitleID, title?.SteamID ?? 0, trainer.ID, trainer.GameVersion, trainer.Title, trainer.Title, trainer.Instructions, engine.HasLocalHotkeyHook);
+            }
+            foreach (string cheat in engine.CheatNames)
+            {
+                model.Cheats.Add(new Cheat(cheat));
+            }
+            TrainerView = new TrainerPageViewModel(model, engine);
+            UsageData.Instance.TrainersLaunched++;
+            if (title != null && !UserSettings.Instance.RecentGames.Any(game => game.GameId == title.Titleid))
+            {
+                UserSettings.Instance.RecentGames.Insert(0, new GameInfo2(title.Titleid, Array.Empty<string>(), title.Name));
+            }
+            FrameworkContent.Show(new AboutPage(TrainerView), model.GameTitle);
+        }
+
+        /// <summary>
+        /// Closes the open trainer page and shows the library.
+        /// </summary>
+        public RelayCommand CloseTrainerCommand => new RelayCommand(async _ =>
+        {
+            await CloseTrainerAsync();
+            SelectedPage = AppPage.Trainers;
+        }, null);
+
+        /// <summary>
+        /// Unloads the open trainer and shuts its page down.
+        /// </summary>
+        internal async Task CloseTrainerAsync()
+        {
+            TrainerPageViewModel trainer = TrainerView;
+            if (trainer == null)
+            {
+                return;
+            }
+            TrainerView = null;
+            await trainer.UnloadTrainerAsync();
+            await trainer.ShutdownAsync();
         }
 
         /// <summary>
