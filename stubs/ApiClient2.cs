@@ -28,6 +28,7 @@ internal sealed class ApiClient2
         ["7RolH[6d,E"] = typeof(Tuple<ResultInfo, System.Net.HttpStatusCode>),
         ["7Rol.(d^JR"] = typeof(System.Collections.ObjectModel.ObservableCollection<System.Windows.Media.Imaging.BitmapSource>),
         ["7Roj@gd47l"] = typeof(bool),
+        ["7Rojo3C,nr"] = typeof(bool),
     };
 
     private readonly ApiSession session;

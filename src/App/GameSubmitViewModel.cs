@@ -39,7 +39,7 @@ namespace App
                     return;
 
                 _requestNumber = value;
-                RaisePropertyChanged(nameof(DistributionChoice));
+                OnPropertyChanged(nameof(DistributionChoice));
             }
         }
 
@@ -58,7 +58,7 @@ namespace App
                     return;
 
                 _gameName = value;
-                RaisePropertyChanged(nameof(GameName));
+                OnPropertyChanged(nameof(GameName));
                 // Signals that the error state of GameName may have changed, so its error can be
                 // read again.
                 RaiseErrorsChanged();
@@ -78,7 +78,7 @@ namespace App
                     return;
 
                 _isSubmitting = value;
-                RaisePropertyChanged(nameof(IsSubmitting));
+                OnPropertyChanged(nameof(IsSubmitting));
             }
         }
 

@@ -1,9 +1,10 @@
 /*
  * The main window: a header with the user's colours, image and avatar over the page area.
  * ContentPanel holds the page that is shown, RetryArea covers it while a page loads, and
- * BackgroundArea lies behind it.
+ * BackgroundArea lies behind it. It carries out CommandHub.DefaultCommand.
  */
 using System.Windows;
+using System.Windows.Input;
 
 namespace App
 {
@@ -12,6 +13,15 @@ namespace App
         public MainWindow()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// A form opened over the selected page is done: shows that page anew.
+        /// </summary>
+        private void OnDefaultCommand(object sender, ExecutedRoutedEventArgs e)
+        {
+            MainViewModel viewModel = (MainViewModel)DataContext;
+            viewModel.ShowPage(viewModel.SelectedPage);
         }
     }
 }
