@@ -6,6 +6,7 @@
  * needs. The Is* flags each test DistIDRef against one fixed number so the view can pick a store
  * badge.
  */
+using System;
 using System.Text.Json.Serialization;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
@@ -102,6 +103,11 @@ public sealed class FundingGame : ViewModelBase
 	public int DistIDRef { get; set; }
 
 	/// <summary>
+	/// When the campaign was requested; the requests page lists the newest first.
+	/// </summary>
+	public DateTime Date { get; set; }
+
+	/// <summary>
 	/// Whether funding is complete or not.
 	/// </summary>
 	[JsonIgnore]
@@ -111,15 +117,15 @@ public sealed class FundingGame : ViewModelBase
 	/// Add credits command.
 	/// </summary>
 	[JsonIgnore]
-	public RelayCommand3 AddCreditsCommand =>
+	public RelayCommand AddCreditsCommand =>
 		new(async (_) => {
 			// A new command is built on every read of this property. It can run only while
 			// CreditsNeeded is above zero, which is the opposite of IsFunded.
 			ViewModelExtensions.ConfigureViewModel<CreditSubmissionViewModel>(
 				FrameworkContent.Navigate<PageView>(string.Empty),
 				viewModel => {
-					viewModel.DistIDRef = DistIDRef;
-					viewModel.TitleID = TitleID;
+					viewModel.accountId = DistIDRef;
+					viewModel.referenceId = TitleID;
 					viewModel.session = this;
 					// The pledge limit is the smaller of the session's credits and CreditsNeeded.
 					// For example, 300 credits against 120 needed gives 120, and 50 credits gives

@@ -28,6 +28,10 @@ internal sealed class ApiClient2
         ["7RolH[6d,E"] = typeof(Tuple<ResultInfo, System.Net.HttpStatusCode>),
         ["7Rol.(d^JR"] = typeof(System.Collections.ObjectModel.ObservableCollection<System.Windows.Media.Imaging.BitmapSource>),
         ["7Roj@gd47l"] = typeof(bool),
+        ["7Rok%d6^)a"] = typeof(App.RecordDetail),
+        ["7Roj_KL.pi"] = typeof((App.RecordInfo, System.Net.HttpStatusCode)),
+        ["7Roj4Va<X7"] = typeof(System.Net.HttpStatusCode),
+        ["7Roi`.mZEd"] = typeof(bool),
         ["7Rojo3C,nr"] = typeof(bool),
     };
 

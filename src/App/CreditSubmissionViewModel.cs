@@ -80,8 +80,8 @@ namespace App
     /// </summary>
     private void SetToMax(object parameter) => this.Credits = this.MaxCredits;
 
-    public RelayCommand3 SubmitRequestCommand => new RelayCommand3(new Action<object>(this.SubmitRequest), null);
+    public RelayCommand SubmitRequestCommand => new RelayCommand(new Action<object>(this.SubmitRequest), null);
 
-    public RelayCommand3 SetToMaxCommand => new RelayCommand3(new Action<object>(this.SetToMax), null);
+    public RelayCommand SetToMaxCommand => new RelayCommand(new Action<object>(this.SetToMax), null);
   }
 }

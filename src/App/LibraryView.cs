@@ -22,7 +22,7 @@ public sealed partial class LibraryView : UserControl
     {
         InitializeComponent();
         Cosmos.Source = new Uri("pack://siteoforigin:,,,/Resources/cosmos.mp4", UriKind.Absolute);
-        ((LibraryViewModel) DataContext).View = this;
+        ((LibraryViewModel) DataContext).view = this;
     }
 
     private void OnSearchRequested(object sender, ValueEventArgs<string> e)

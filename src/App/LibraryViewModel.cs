@@ -24,7 +24,7 @@ namespace App
     /// Read only by IsCosmosVideoPlaying, so it must be assigned before that property is set to
     /// true, or the setter throws a NullReferenceException.
     /// </summary>
-    internal LibraryPage view;
+    internal LibraryView view;
 
     private readonly CollectionViewSource requestsSource;
     private readonly CollectionViewSource trainerQueueSource;
@@ -108,7 +108,7 @@ namespace App
         // spaces gives an empty array, which the filter treats as no constraint. The view is not
         // refreshed here; StartSearchCommand does that.
         searchWords = value.Split(' ', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
-        PropertyHasChanged(nameof(SearchText));
+        OnPropertyChanged(nameof(SearchText));
       }
     }
 
@@ -120,7 +120,7 @@ namespace App
         if (value == searchTrainerQueueText) return;
         searchTrainerQueueText = value;
         trainerQueueSearchWords = value.Split(' ', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
-        PropertyHasChanged(nameof(SearchTrainerQueueText));
+        OnPropertyChanged(nameof(SearchTrainerQueueText));
       }
     }
 
@@ -238,7 +238,7 @@ namespace App
         // The refresh comes before the notification, so controls bound to the index see the view
         // already filtered.
         RequestsView.Refresh();
-        PropertyHasChanged(nameof(FilterByDistribution));
+        OnPropertyChanged(nameof(FilterByDistribution));
       }
     }
 
@@ -250,7 +250,7 @@ namespace App
         if (value == filterTrainerQueueIndex) return;
         filterTrainerQueueIndex = value;
         TrainerQueueView.Refresh();
-        PropertyHasChanged(nameof(FilterTrainerQueueIndex));
+        OnPropertyChanged(nameof(FilterTrainerQueueIndex));
       }
     }
 
@@ -312,7 +312,7 @@ namespace App
             }
             break;
         }
-        PropertyHasChanged(nameof(SortByIndex));
+        OnPropertyChanged(nameof(SortByIndex));
       }
     }
 
@@ -345,7 +345,7 @@ namespace App
             }
             break;
         }
-        PropertyHasChanged(nameof(SortTrainerQueueByIndex));
+        OnPropertyChanged(nameof(SortTrainerQueueByIndex));
       }
     }
 
@@ -371,7 +371,7 @@ namespace App
         Dialogs.ShowMessage(exception.Message, string.Empty);
       }
     }, null);
-    public TypedCommand<TrainerEntry4> BoostTrainerCommand => new(BoostTrainer, null);
+    public RelayCommand4<TrainerEntry4> BoostTrainerCommand => new(BoostTrainer, null);
 
     /// <summary>
     /// A null entry is ignored. Only a Yes answer to the confirmation reaches the session call.
@@ -480,7 +480,7 @@ namespace App
           view.posterImage.Visibility = Visibility.Collapsed;
         }
         isCosmosVideoPlaying = value;
-        PropertyHasChanged(nameof(IsCosmosVideoPlaying));
+        OnPropertyChanged(nameof(IsCosmosVideoPlaying));
       }
     }
   }

@@ -69,6 +69,9 @@ namespace App
                 case AppPage.Trainers:
                     FrameworkContent.Navigate<LogView>(string.Empty).DataContext = new LibraryViewModel2();
                     break;
+                case AppPage.Requests:
+                    FrameworkContent.Navigate<LibraryView>(string.Empty);
+                    break;
             }
         }
 
