@@ -16,23 +16,24 @@ internal sealed class ApiSession
 internal sealed class ApiClient2
 {
     /// <summary>
-    /// The result type each caller awaits, by key; a key that is absent answers a plain completed
-    /// task.
+    /// The answer to each call, by key: a completed task holding the default of the type the
+    /// caller awaits. A key that is absent answers a plain completed task.
     /// </summary>
-    private static readonly Dictionary<string, Type> results = new()
+    private static readonly Dictionary<string, Func<object>> results = new()
     {
-        ["7Rok7/j_fh"] = typeof(byte[]),
-        ["7Rok&;F*Q6"] = typeof(bool),
-        ["7Rol.<^Au:"] = typeof(List<GameTitle2>),
-        ["7RojtYsL]A"] = typeof(List<GameInfo>),
-        ["7RolH[6d,E"] = typeof(Tuple<ResultInfo, System.Net.HttpStatusCode>),
-        ["7Rol.(d^JR"] = typeof(System.Collections.ObjectModel.ObservableCollection<System.Windows.Media.Imaging.BitmapSource>),
-        ["7Roj@gd47l"] = typeof(bool),
-        ["7Rok%d6^)a"] = typeof(App.RecordDetail),
-        ["7Roj_KL.pi"] = typeof((App.RecordInfo, System.Net.HttpStatusCode)),
-        ["7Roj4Va<X7"] = typeof(System.Net.HttpStatusCode),
-        ["7Roi`.mZEd"] = typeof(bool),
-        ["7Rojo3C,nr"] = typeof(bool),
+        ["7Rok7/j_fh"] = () => Unreachable<byte[]>(),
+        ["7Rok&;F*Q6"] = () => Unreachable<bool>(),
+        ["7Rol.<^Au:"] = () => Unreachable<List<GameTitle2>>(),
+        ["7RojtYsL]A"] = () => Unreachable<List<GameInfo>>(),
+        ["7RolH[6d,E"] = () => Unreachable<Tuple<ResultInfo, System.Net.HttpStatusCode>>(),
+        ["7Rol.(d^JR"] = () => Unreachable<System.Collections.ObjectModel.ObservableCollection<System.Windows.Media.Imaging.BitmapSource>>(),
+        ["7Roj@gd47l"] = () => Unreachable<bool>(),
+        ["7Rok%d6^)a"] = () => Unreachable<App.RecordDetail>(),
+        ["7Roj_KL.pi"] = () => Unreachable<(App.RecordInfo, System.Net.HttpStatusCode)>(),
+        ["7Roj4Va<X7"] = () => Unreachable<System.Net.HttpStatusCode>(),
+        ["7Roi`.mZEd"] = () => Unreachable<bool>(),
+        ["7Rojo3C,nr"] = () => Unreachable<bool>(),
+        ["7RokjqEdG5"] = () => Unreachable<List<ForumThread>>(),
     };
 
     private readonly ApiSession session;
@@ -54,11 +55,11 @@ internal sealed class ApiClient2
 
     private static object Unreachable(string key)
     {
-        if (!results.TryGetValue(key, out Type type))
-        {
-            return Task.CompletedTask;
-        }
-        object value = type.IsValueType ? Activator.CreateInstance(type) : null;
-        return typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(type).Invoke(null, new[] { value });
+        return results.TryGetValue(key, out Func<object> answer) ? answer() : Task.CompletedTask;
+    }
+
+    private static Task<T> Unreachable<T>()
+    {
+        return Task.FromResult(default(T));
     }
 }

@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using Xunit;
+
+public class LibraryTests
+{
+    private static string WriteTrainerFile(byte[] tail)
+    {
+        string path = Path.Combine(TestEnvironment.Home, Guid.NewGuid() + ".exe");
+        byte[] head = Encoding.ASCII.GetBytes("MZ some code");
+        File.WriteAllBytes(path, head.Concat(GlobalState.StubNameBytes.ToArray()).Concat(tail).ToArray());
+        return path;
+    }
+
+    private static byte[] Field(string text)
+    {
+        return Encoding.UTF8.GetBytes(text.PadRight(64));
+    }
+
+    [Fact]
+    public void A_trainer_file_is_identified_by_the_fields_after_its_embedded_marker()
+    {
+        string marked = WriteTrainerFile(new byte[39].Concat(Field("Space Game")).Concat(Field("1")).Concat(Field("1234")).ToArray());
+        TrainerInfo trainer = new TrainerInfo(new FileInfo(marked));
+        Assert.Equal("Space Game", trainer.DisplayName);
+        Assert.True(trainer.IsVerified);
+        Assert.Equal("1234", trainer.TrainerId);
+        Assert.False(trainer.IsUnrecognized);
+
+        // A marker followed by a zero byte carries no details.
+        TrainerInfo empty = new TrainerInfo(new FileInfo(WriteTrainerFile(new byte[39 + 64])));
+        Assert.Equal("Unknown Game", empty.DisplayName);
+        Assert.Null(empty.TrainerId);
+        Assert.False(empty.IsUnrecognized);
+
+        string unmarked = Path.Combine(TestEnvironment.Home, Guid.NewGuid() + ".exe");
+        File.WriteAllText(unmarked, "MZ no marker here");
+        Assert.True(new TrainerInfo(new FileInfo(unmarked)).IsUnrecognized);
+    }
+
+    [Fact]
+    public void A_title_gets_a_desktop_shortcut()
+    {
+        Directory.CreateDirectory(Path.Combine(TestEnvironment.Home, "Desktop"));
+        string desktop = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
+        GameTitle2 title = new GameTitle2 { Titleid = 77, Name = "Space Game" };
+
+        title.CreateDesktopShortcutCommand.Execute(null);
+
+        string shortcut = File.ReadAllText(Path.Combine(desktop, "Space Game.url"));
+        Assert.Contains("URL=<shortcut-prefix>77", shortcut);
+    }
+
+    [Fact]
+    public async Task The_catalogue_keeps_its_titles_when_the_server_answers_nothing()
+    {
+        GlobalState.AllGamesList.Add(new GameTitle2 { Titleid = 5, Name = "Kept" });
+
+        await GlobalState.LoadAllGamesAsync();
+
+        Assert.Contains(GlobalState.AllGamesList, title => title.Name == "Kept");
+    }
+}
