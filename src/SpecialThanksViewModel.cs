@@ -431,14 +431,9 @@ public sealed partial class SpecialThanksViewModel : ViewModelBase, IDialogResul
                     if (UserSettings.Instance.UseDarkMode == false)
                     {
                         UserSettings.Instance.UseDarkMode = true;
-                        MessageDialog? modernMessage = new()
-                        {
-                            MessageButton = System.Windows.MessageBoxButton.YesNoCancel,
-                            Title = "For Dark Mode you need to restart Aurora..",
-                            Message = "Would you like to restart now?"
-                        };
+                        MessageDialog? modernMessage = new("Would you like to restart now?", ConfirmChoice.Yes | ConfirmChoice.No | ConfirmChoice.Cancel);
 
-                        if (DialogService.ShowDialog(modernMessage) == MessageBoxResult.Yes)
+                        if (DialogService2.ShowDialog(modernMessage, "For Dark Mode you need to restart Aurora..") == ConfirmChoice.Yes)
                         {
                             GlobalState.Restart(true);
                         }
@@ -454,14 +449,9 @@ public sealed partial class SpecialThanksViewModel : ViewModelBase, IDialogResul
                     if (UserSettings.Instance.UseDarkMode)
                     {
                         UserSettings.Instance.UseDarkMode = false;
-                        MessageDialog? modernMessage = new()
-                        {
-                            MessageButton = System.Windows.MessageBoxButton.YesNoCancel,
-                            Title = "For Dark Mode you need to restart Aurora..",
-                            Message = "Would you like to restart now?"
-                        };
+                        MessageDialog? modernMessage = new("Would you like to restart now?", ConfirmChoice.Yes | ConfirmChoice.No | ConfirmChoice.Cancel);
 
-                        if (DialogService.ShowDialog(modernMessage) == MessageBoxResult.Yes)
+                        if (DialogService2.ShowDialog(modernMessage, "For Dark Mode you need to restart Aurora..") == ConfirmChoice.Yes)
                         {
                             GlobalState.Restart(true);
                         }
@@ -487,15 +477,10 @@ public sealed partial class SpecialThanksViewModel : ViewModelBase, IDialogResul
     public RelayCommand3 ExportThemeFileCommand => new((args) =>
     {
         bool metroColorMode = false;
-        MessageDialog? modernMessage = new()
-        {
-            MessageButton = System.Windows.MessageBoxButton.YesNo,
-            Title = "Would you like to share your Custom Color Mode and Background with this theme? You can always change this later inside SettingsView.",
-            Message = "(Sharing your light/dark mode along with a custom background with this theme may be disabled in the future... Choose yes will keep that as your switch for dark/light for this theme, no will not include it and keep that option left to the user to try one or the other.)"
-        };
+        MessageDialog? modernMessage = new("(Sharing your light/dark mode along with a custom background with this theme may be disabled in the future... Choose yes will keep that as your switch for dark/light for this theme, no will not include it and keep that option left to the user to try one or the other.)", ConfirmChoice.Yes | ConfirmChoice.No);
         // The question comes before the save dialog; if the save dialog is then cancelled, the
         // answer is discarded.
-        if (DialogService.ShowDialog(modernMessage) == MessageBoxResult.Yes)
+        if (DialogService2.ShowDialog(modernMessage, "Would you like to share your Custom Color Mode and Background with this theme? You can always change this later inside SettingsView.") == ConfirmChoice.Yes)
         {
             metroColorMode = true;
         }
