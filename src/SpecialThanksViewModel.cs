@@ -368,7 +368,7 @@ public sealed partial class SpecialThanksViewModel : ViewModelBase, IDialogResul
     {
         OpenFileDialog? openFileDialog = new OpenFileDialog()
         {
-            Filter = "Common Image Files (*.png;*.jpg;*.jpeg;*.bmp)|*.png;*.jpg;*.jpeg;*.bmp",
+            Filter = "Theme Files (*.json)|*.json",
             CheckFileExists = true,
             InitialDirectory = Path.Combine(GlobalState.ExecutableDirectory, "Themes")
         };
@@ -487,7 +487,7 @@ public sealed partial class SpecialThanksViewModel : ViewModelBase, IDialogResul
 
         SaveFileDialog saveFileDialog = new()
         {
-            Filter = "Common Image Files (*.png;*.jpg;*.jpeg;*.bmp)|*.png;*.jpg;*.jpeg;*.bmp",
+            Filter = "Theme Files (*.json)|*.json",
             AddExtension = true,
             DefaultExt = ".json",
             InitialDirectory = Path.Combine(GlobalState.ExecutableDirectory, "Themes")
