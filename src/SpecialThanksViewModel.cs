@@ -62,7 +62,7 @@ public sealed partial class SpecialThanksViewModel : ViewModelBase, IDialogResul
     /// Like every command property here, each read builds a new command object; it only calls
     /// CloseAction if one was assigned.
     /// </summary>
-    public RelayCommand3 CloseCmd => new(args => CloseAction?.Invoke(), null);
+    public RelayCommand CloseCmd => new(args => CloseAction?.Invoke(), null);
 
     public ObservableCollection<BitmapSource> AvatarImages { get; private set; } = new ObservableCollection<BitmapSource>();
 
@@ -129,7 +129,7 @@ public sealed partial class SpecialThanksViewModel : ViewModelBase, IDialogResul
     /// Opens a folder picker and adds every chosen path to the standalone trainer directories while
     /// holding the watcher gate.
     /// </summary>
-    public RelayCommand3 AddStandaloneDirectoryCommand => new(async args =>
+    public RelayCommand AddStandaloneDirectoryCommand => new(async args =>
     {
         // Returns early while a previous add is still in progress, so a double click can't open
         // two pickers.
@@ -178,19 +178,19 @@ public sealed partial class SpecialThanksViewModel : ViewModelBase, IDialogResul
     /// <summary>
     /// Hands off to the root data context's DownloadOfflineKeyCommand.
     /// </summary>
-    public RelayCommand3 DownloadOfflineKeyCommand => new(args => ViewContextLocator.GetRootDataContext().DownloadOfflineKeyCommand(), null);
+    public RelayCommand DownloadOfflineKeyCommand => new(args => ViewContextLocator.GetRootDataContext().DownloadOfflineKeyCommand(), null);
 
     /// <summary>
     /// Each hotkey command runs its matching Edit…Async handler; the static Set…Result helpers
     /// below fill event args from the stored settings.
     /// </summary>
-    public RelayCommand3 ChangeMuteTrainerHotkey => new(EditMuteTrainerHotkeyAsync, null);
+    public RelayCommand ChangeMuteTrainerHotkey => new(EditMuteTrainerHotkeyAsync, null);
 
-    public RelayCommand3 ChangeActivateTrainerHotkey => new(EditActivateTrainerHotkeyAsync, null);
+    public RelayCommand ChangeActivateTrainerHotkey => new(EditActivateTrainerHotkeyAsync, null);
 
-    public RelayCommand3 ChangeDefaultStartingHotkey => new(EditDefaultStartingHotkeyAsync, null);
+    public RelayCommand ChangeDefaultStartingHotkey => new(EditDefaultStartingHotkeyAsync, null);
 
-    public RelayCommand3 ChangeControllerTrigger => new(EditControllerTriggerAsync, null);
+    public RelayCommand ChangeControllerTrigger => new(EditControllerTriggerAsync, null);
 
     /// <summary>
     /// Sets both Result and CurrentHotkey to the stored mute hotkey, so the args start out with the
@@ -227,7 +227,7 @@ public sealed partial class SpecialThanksViewModel : ViewModelBase, IDialogResul
     /// Stores the chosen image's raw file bytes as the avatar, with no decoding or resizing here;
     /// cancelling the dialog leaves the avatar unchanged.
     /// </summary>
-    public RelayCommand3 PickAvatarFromFileCommand => new((args) =>
+    public RelayCommand PickAvatarFromFileCommand => new((args) =>
     {
         OpenFileDialog openFileDialog = new()
         {
@@ -243,7 +243,7 @@ public sealed partial class SpecialThanksViewModel : ViewModelBase, IDialogResul
     /// Deletes top-level files (not subfolders) in four fixed folders under the user and machine
     /// data paths, then reports success.
     /// </summary>
-    public RelayCommand3 CleanLegacyTrainersTempFolderCommand => new((args) =>
+    public RelayCommand CleanLegacyTrainersTempFolderCommand => new((args) =>
     {
         // processDirectory always names the folder being worked on, so the error message and log
         // point at the folder that failed.
@@ -303,7 +303,7 @@ public sealed partial class SpecialThanksViewModel : ViewModelBase, IDialogResul
             }
             // Reached only after all four folders are processed; it is still shown when files in
             // the first two folders were skipped.
-            Dialogs.ShowInfo("Old Trainer Files Cleared", string.Empty);
+            Dialogs.ShowInformation("Old Trainer Files Cleared", string.Empty);
         }
         catch (Exception ex)
         {
@@ -316,7 +316,7 @@ public sealed partial class SpecialThanksViewModel : ViewModelBase, IDialogResul
     /// <summary>
     /// Same as the avatar picker, but the raw bytes become the header background image.
     /// </summary>
-    public RelayCommand3 ImportImageCommand => new((args) =>
+    public RelayCommand ImportImageCommand => new((args) =>
     {
         OpenFileDialog openFileDialog = new()
         {
@@ -331,7 +331,7 @@ public sealed partial class SpecialThanksViewModel : ViewModelBase, IDialogResul
     /// <summary>
     /// Setting null removes the header image; theme import uses the same null for an empty image.
     /// </summary>
-    public RelayCommand3 ClearImageCommand => new((args) =>
+    public RelayCommand ClearImageCommand => new((args) =>
     {
         UserSettings.Instance.HeaderBackgroundImage = null;
     }, null);
@@ -340,22 +340,22 @@ public sealed partial class SpecialThanksViewModel : ViewModelBase, IDialogResul
     /// An empty string clears a colour; theme import only overwrites these strings when the theme
     /// has a matching brush.
     /// </summary>
-    public RelayCommand3 ClearBackgroundColorCommand => new((args) =>
+    public RelayCommand ClearBackgroundColorCommand => new((args) =>
     {
         UserSettings.Instance.HeaderBackgroundColor = string.Empty;
     }, null);
 
-    public RelayCommand3 ClearForegroundColorWhiteCommand => new((args) =>
+    public RelayCommand ClearForegroundColorWhiteCommand => new((args) =>
     {
         UserSettings.Instance.HeaderForegroundColorWhite = string.Empty;
     }, null);
 
-    public RelayCommand3 ClearForegroundColorOrangeCommand => new((args) =>
+    public RelayCommand ClearForegroundColorOrangeCommand => new((args) =>
     {
         UserSettings.Instance.HeaderForegroundColorOrange = string.Empty;
     }, null);
 
-    public RelayCommand3 ClearForegroundColorCommand => new((args) =>
+    public RelayCommand ClearForegroundColorCommand => new((args) =>
     {
         UserSettings.Instance.HeaderForegroundColor = string.Empty;
     }, null);
@@ -364,7 +364,7 @@ public sealed partial class SpecialThanksViewModel : ViewModelBase, IDialogResul
     /// Reads a JSON ThemeDefinition and applies it to the header settings; any exception is logged
     /// in full and its message is shown.
     /// </summary>
-    public RelayCommand3 ImportThemeFileCommand => new(args =>
+    public RelayCommand ImportThemeFileCommand => new(args =>
     {
         OpenFileDialog? openFileDialog = new OpenFileDialog()
         {
@@ -474,7 +474,7 @@ public sealed partial class SpecialThanksViewModel : ViewModelBase, IDialogResul
     /// Writes the current header colours, image and optionally the light/dark choice as UTF-8 JSON
     /// to a chosen file.
     /// </summary>
-    public RelayCommand3 ExportThemeFileCommand => new((args) =>
+    public RelayCommand ExportThemeFileCommand => new((args) =>
     {
         bool metroColorMode = false;
         MessageDialog? modernMessage = new("(Sharing your light/dark mode along with a custom background with this theme may be disabled in the future... Choose yes will keep that as your switch for dark/light for this theme, no will not include it and keep that option left to the user to try one or the other.)", ConfirmChoice.Yes | ConfirmChoice.No);
@@ -539,5 +539,5 @@ public sealed partial class SpecialThanksViewModel : ViewModelBase, IDialogResul
     /// <summary>
     /// Re-runs specialThanksFilter over every name using the current search text.
     /// </summary>
-    public RelayCommand3 StartSearchCommand => new(args => SpecialThanksSource.View.Refresh(), null);
+    public RelayCommand StartSearchCommand => new(args => SpecialThanksSource.View.Refresh(), null);
 }
