@@ -1,6 +1,6 @@
 /*
- * Shows dialog content (a MessageDialog, a LinkDialog) in a modal window over the main window and
- * answers with the content's Result once the content closes it.
+ * Shows dialog content (a MessageDialog, a LinkDialog, or a view model in its view) in a modal
+ * window over the main window and answers with the content's Result once the content closes it.
  */
 using System;
 using System.Threading.Tasks;
@@ -33,11 +33,18 @@ namespace App
             return ConfirmAsync(message, buttons, caption);
         }
 
-        public static T ShowDialog<T>(IDialogResult<T> content, string caption)
+        /// <summary>
+        /// Content that is no view, such as a view model, is shown in the view given for it.
+        /// </summary>
+        public static T ShowDialog<T>(IDialogResult<T> content, string caption, FrameworkElement view = null)
         {
+            if (view != null)
+            {
+                view.DataContext = content;
+            }
             Window window = new Window
             {
-                Content = content,
+                Content = (object)view ?? content,
                 Title = caption,
                 Owner = ViewContextLocator.RootView,
                 SizeToContent = SizeToContent.WidthAndHeight,
