@@ -401,7 +401,11 @@ namespace App
         public ControllerButton ControllerToggleKey
         {
             get => this.controllerToggleKey;
-            set => this.controllerToggleKey = value;
+            set
+            {
+                this.controllerToggleKey = value;
+                this.OnPropertyChanged();
+            }
         }
 
         [JsonPropertyName("AutoCenterMainWindowOnStart")]
