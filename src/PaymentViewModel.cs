@@ -25,8 +25,8 @@ internal sealed class PaymentViewModel : ViewModelBase
         this.newAccountWindow = newAccountWindow;
     }
 
-    public RelayCommand3 PayNowCommand => new RelayCommand3(this.PayNow, null);
-    public RelayCommand3 AbortPaymentCommand => new RelayCommand3(this.AbortPayment, null);
+    public RelayCommand PayNowCommand => new RelayCommand(this.PayNow, null);
+    public RelayCommand AbortPaymentCommand => new RelayCommand(this.AbortPayment, null);
 
     public App.MembershipTypes SelectedMembership
     {
