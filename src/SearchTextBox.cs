@@ -1,16 +1,39 @@
 /*
- * A search box: a text box whose TextChanged event carries the new text.
+ * A search box: a text box whose TextChanged event carries the new text. Text is bound two-way by
+ * default, and focusing the search box focuses its text box.
  */
 using System;
+using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 
-public sealed class SearchTextBox : TextBox
+public sealed class SearchTextBox : UserControl
 {
-    public new event EventHandler<ValueEventArgs<string>> TextChanged;
+    public static readonly DependencyProperty TextProperty = DependencyProperty.Register(
+        nameof(Text), typeof(string), typeof(SearchTextBox), new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
-    protected override void OnTextChanged(TextChangedEventArgs e)
+    private readonly TextBox textBox = new TextBox();
+
+    public SearchTextBox()
     {
-        base.OnTextChanged(e);
-        TextChanged?.Invoke(this, new ValueEventArgs<string>(Text));
+        Content = textBox;
+        Focusable = true;
+        textBox.SetBinding(TextBox.TextProperty, new Binding(nameof(Text)) { Source = this, Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+        textBox.TextChanged += (sender, e) => TextChanged?.Invoke(this, new ValueEventArgs<string>(textBox.Text));
+        GotKeyboardFocus += (sender, e) =>
+        {
+            if (e.NewFocus == this)
+            {
+                textBox.Focus();
+            }
+        };
+    }
+
+    public event EventHandler<ValueEventArgs<string>> TextChanged;
+
+    public string Text
+    {
+        get => (string)GetValue(TextProperty);
+        set => SetValue(TextProperty, value);
     }
 }
