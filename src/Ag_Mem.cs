@@ -157,37 +157,6 @@ public sealed class TextBuilderWriter : InstructionWriter
     }
 }
 
-internal static class StructBinaryIO<T> where T : unmanaged
-{
-    private static readonly int Size = Marshal.SizeOf<T>();
-
-    public static unsafe T ReadStruct(BinaryReader reader)
-    {
-        T result;
-        byte* pointer = (byte*)(&result);
-        uint num = 0u;
-        while (num < Size)
-        {
-            *pointer = reader.ReadByte();
-            num++;
-            pointer++;
-        }
-        return result;
-    }
-
-    public static unsafe void WriteStruct(T value, BinaryWriter writer)
-    {
-        byte* pointer = (byte*)(&value);
-        uint num = 0u;
-        while (num < Size)
-        {
-            writer.Write(*pointer);
-            num++;
-            pointer++;
-        }
-    }
-}
-
 public sealed class ItemListRecord : OwnedScope
 {
     public static readonly RecordKind[] KindCodes = new RecordKind[1] { RecordKind.MethodList };
@@ -766,33 +735,6 @@ public readonly struct OperandSpec
     }
 }
 
-public static class ByteFormatter
-{
-    public static string ToHex(byte[] data)
-    {
-        System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder(data.Length * 3);
-        byte[] array = data;
-        foreach (byte b in array)
-        {
-            stringBuilder.Append(StringTable2.Get(-1980161236)[b >> 4]);
-            stringBuilder.Append(StringTable2.Get(-1980161236)[b & 0xF]);
-            stringBuilder.Append(StringTable2.Get(-1980135907));
-        }
-        return stringBuilder.ToString().TrimEnd();
-    }
-
-    public static string ToPlaceholders(byte[] data)
-    {
-        System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder(data.Length * 3);
-        byte[] array = data;
-        foreach (byte b in array)
-        {
-            stringBuilder.Append(StringTable2.Get(-1980161221));
-        }
-        return stringBuilder.ToString().TrimEnd();
-    }
-}
-
 internal sealed class IndirectCallEmitter : EmitterBase
 {
     private readonly OpCode code;
@@ -817,90 +759,5 @@ internal sealed class IndirectCallEmitter : EmitterBase
         {
             context.SetInvalidInstruction();
         }
-    }
-}
-
-internal static class DpiScaling
-{
-    [ThreadStatic]
-    private static System.Windows.Media.Matrix scratchMatrix;
-
-    private static readonly MatrixTransform deviceTransform;
-
-    private static readonly MatrixTransform logicalTransform;
-
-    private static readonly double dpiX;
-
-    private static readonly double dpiY;
-
-    public static MatrixTransform GetDeviceTransform()
-    {
-        return deviceTransform;
-    }
-
-    public static MatrixTransform GetLogicalTransform()
-    {
-        return logicalTransform;
-    }
-
-    public static double GetDpiX()
-    {
-        return dpiX;
-    }
-
-    public static double GetDpiY()
-    {
-        return dpiY;
-    }
-
-    public static double GetLogicalScaleX()
-    {
-        return GetLogicalTransform().Matrix.M11;
-    }
-
-    public static double GetLogicalScaleY()
-    {
-        return GetLogicalTransform().Matrix.M22;
-    }
-
-    public static System.Windows.Point ScalePoint(System.Windows.Point point, double scaleX, double scaleY)
-    {
-        scratchMatrix = System.Windows.Media.Matrix.Identity;
-        scratchMatrix.Scale(1.0 / scaleX, 1.0 / scaleY);
-        return scratchMatrix.Transform(point);
-    }
-
-    public static System.Windows.Size ScaleSize(System.Windows.Size size, double scaleX, double scaleY)
-    {
-        System.Windows.Point point = ScalePoint(new System.Windows.Point(size.Width, size.Height), scaleX, scaleY);
-        return new System.Windows.Size(point.X, point.Y);
-    }
-
-    public static Rect ToLogical(this Rect rect)
-    {
-        Rect result = rect;
-        result.Transform(GetLogicalTransform().Matrix);
-        return result;
-    }
-
-    public static Rect ToDevice(this Rect rect)
-    {
-        Rect result = rect;
-        result.Transform(GetDeviceTransform().Matrix);
-        return result;
-    }
-
-    public static double RoundToPixel(double value, double scale)
-    {
-        if (!FloatMath.AreClose(scale, 1.0))
-        {
-            double num = Math.Round(value * scale) / scale;
-            if (double.IsNaN(num) || double.IsInfinity(num) || FloatMath.AreClose(num, double.MaxValue))
-            {
-                num = value;
-            }
-            return num;
-        }
-        return Math.Round(value);
     }
 }

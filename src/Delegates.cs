@@ -4,12 +4,8 @@
 /// </summary>
 public delegate void ItemEventHandler(object sender, ItemsChangedEventArgs e);
 
-public delegate void StatusEventHandler(object sender, ErrorEventArgs e);
-
 public delegate void ProgressEventHandler(object sender, ValueChangedEventArgs e);
 
 public delegate ulong ComputeFunc(Register2 register, int first, int second);
-
-public delegate byte[] BufferFactory(object source);
 
 public delegate bool Matcher(ProviderBase provider);

@@ -9,18 +9,6 @@
 using System;
 using System.Security.Cryptography;
 
-internal interface IByteBuffer : IDisposable
-{
-    int GetLength();
-    void Peek(int index, out byte value);
-    /// <summary>
-    /// Poke takes the byte by ref, while Peek returns it through out.
-    /// </summary>
-    void Poke(int index, ref byte value);
-    void Clear();
-    IByteBuffer Slice();
-}
-
 internal interface IBlockTransform
 {
     string GetName();
@@ -56,28 +44,6 @@ internal interface ICipherEngine
     int FinishInto(byte[] input, byte[] output, int outputOffset);
     int TransformRange(byte[] input, int inputOffset, int length, byte[] output, int outputOffset);
     void Finish();
-}
-
-internal interface IRecordSource
-{
-    int GetKind();
-    byte[] GetPayload();
-    long GetTimestamp();
-}
-
-internal interface IFileStream
-{
-    void Open();
-    string GetPath();
-    int ReadInto(byte[] buffer, int count);
-    int Write(byte[] buffer);
-}
-
-internal interface IRandomSource
-{
-    int GetRounds();
-    int GetSaltSize();
-    int FillRandom(byte[] input, int inputOffset, int length, byte[] output, int outputOffset, RandomNumberGenerator random);
 }
 
 public interface IRenderer

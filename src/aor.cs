@@ -13,63 +13,6 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Mono.Cecil;
 
-/// <summary>
-/// Entries order by Offset alone, so sorting arranges them by position, and two entries at the same
-/// offset compare as equal whatever their other fields hold.
-/// </summary>
-public struct MetadataEntry : IComparable<MetadataEntry> {
-	public string MemberName;
-
-	public TypeReference? ReferencedType;
-
-	public ulong Offset;
-
-	public bool IsResolved;
-
-	public object? Payload;
-
-	public TypeDefinition DefinedType;
-
-	public FieldDefinition DefinedField;
-
-	public int CompareTo(MetadataEntry other) {
-		return Offset.CompareTo(other.Offset);
-	}
-}
-
-public sealed class BinaryRecord {
-	private int id;
-	private int flags;
-	private short kind;
-	private byte[] value;
-
-	public int Id {
-		get => id;
-		set => id = value;
-	}
-
-	public int GetFlags() {
-		return flags;
-	}
-
-	public void SetFlags(int newFlags) {
-		flags = newFlags;
-	}
-
-	public short GetKind() {
-		return kind;
-	}
-
-	public void SetKind(short newKind) {
-		kind = newKind;
-	}
-
-	public byte[] Value {
-		get => value;
-		set => this.value = value;
-	}
-}
-
 public abstract class InstructionWriter {
 	public abstract void WriteStringOperand(string text, OpCode2 kind);
 

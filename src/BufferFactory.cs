@@ -1,0 +1,1 @@
+public delegate byte[] BufferFactory(object source);

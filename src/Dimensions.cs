@@ -1,0 +1,6 @@
+public sealed class Dimensions
+{
+    public int Width;
+    public int Height;
+    public int Depth;
+}

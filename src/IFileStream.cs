@@ -1,0 +1,7 @@
+internal interface IFileStream
+{
+    void Open();
+    string GetPath();
+    int ReadInto(byte[] buffer, int count);
+    int Write(byte[] buffer);
+}

@@ -1,0 +1,6 @@
+internal interface IRecordSource
+{
+    int GetKind();
+    byte[] GetPayload();
+    long GetTimestamp();
+}

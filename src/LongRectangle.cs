@@ -1,0 +1,7 @@
+internal struct LongRectangle
+{
+    public long Left;
+    public long Top;
+    public long Right;
+    public long Bottom;
+}

@@ -1,0 +1,5 @@
+internal sealed class NameValue
+{
+    public string Name;
+    public string Value;
+}

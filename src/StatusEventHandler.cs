@@ -1,0 +1,1 @@
+public delegate void StatusEventHandler(object sender, ErrorEventArgs e);

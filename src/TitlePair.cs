@@ -1,0 +1,5 @@
+internal sealed class TitlePair
+{
+    public string Title;
+    public string Description;
+}

@@ -1,0 +1,5 @@
+public sealed class UIntRange
+{
+    public uint Start;
+    public uint End;
+}

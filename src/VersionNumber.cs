@@ -1,0 +1,5 @@
+public struct VersionNumber
+{
+    public int Major;
+    public int Minor;
+}
