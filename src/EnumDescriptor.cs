@@ -4,8 +4,6 @@
  */
 using System;
 
-[Version(1)]
-[ByteData(0)]
 public sealed class EnumDescriptor
 {
     private string description;

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using AuraServiceLib;
 
 public struct HResult : IEquatable<HResult>
 {

@@ -1,6 +1,6 @@
 using System.Windows;
 
-public class HeaderedControl : App.ControlBase
+public class HeaderedControl : System.Windows.Controls.Control
 {
     /// <summary>
     /// Property for <see cref="Header"/>.

@@ -4,6 +4,7 @@
  */
 using System.ComponentModel;
 using System.Windows;
+using Iced.Intel;
 
 public sealed class MemoryAddressEntry : NotifyingModel
 {
@@ -12,7 +13,7 @@ public sealed class MemoryAddressEntry : NotifyingModel
     /// </summary>
     private int _hits = 1;
 
-    public MemoryAddressEntry(long baseAddress, long address, Register2 baseRegister)
+    public MemoryAddressEntry(long baseAddress, long address, Register baseRegister)
     {
         BaseAddress = baseAddress;
         Address = address;
@@ -28,7 +29,7 @@ public sealed class MemoryAddressEntry : NotifyingModel
     public long Address { get; }
 
     [DisplayName("Base Register")]
-    public Register2 BaseRegister { get; }
+    public Register BaseRegister { get; }
 
     [DisplayName("Hits")]
     public int Hits

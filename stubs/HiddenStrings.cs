@@ -45,6 +45,11 @@ internal static class StringResources
     public static string net(int id) => HiddenStrings.Text(id);
 }
 
+internal static class ResourceLookup
+{
+    public static string GetString(int id) => HiddenStrings.Text(id);
+}
+
 internal sealed class ResourceTable
 {
     public static readonly ResourceTable NotRequiredHttpEmailAddress = new(nameof(NotRequiredHttpEmailAddress));

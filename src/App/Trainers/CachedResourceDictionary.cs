@@ -3,6 +3,8 @@
  * instance for a URI loads it and records itself in a static cache, and later instances merge that
  * first instance instead of loading again. In the designer the cache is skipped.
  */
+using System;
+using System.Collections.Generic;
 using System.Windows;
 
 namespace App.Trainers;
