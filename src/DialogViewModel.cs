@@ -4,7 +4,7 @@ using App;
 /// <summary>
 /// Provides view model of a dialog that edits a single value.
 /// </summary>
-internal sealed class DialogViewModel : ViewModelBase, IDialogResult<ConfirmChoice>
+internal sealed class DialogViewModel : NotifyingBase, IDialogResult<ConfirmChoice>
 {
     /// <summary>
     /// Provides dialog context.
@@ -96,8 +96,8 @@ internal sealed class DialogViewModel : ViewModelBase, IDialogResult<ConfirmChoi
             }
 
             this.m_text = value;
-            this.RaisePropertyChanged(nameof(this.Text));
-            this.RaiseValidationChanged();
+            this.OnPropertyChanged(nameof(this.Text));
+            this.RaiseErrorsChanged();
         }
     }
 
@@ -120,7 +120,7 @@ internal sealed class DialogViewModel : ViewModelBase, IDialogResult<ConfirmChoi
     /// Tests text representation for errors and return possible error message.
     /// </summary>
     /// <param name="columnName">Name of column in visual representation.</param>
-    protected override string Validate(string columnName)
+    protected override string GetPropertyError(string columnName)
     {
         if (columnName != nameof(Text))
         {
@@ -155,7 +155,7 @@ internal sealed class DialogViewModel : ViewModelBase, IDialogResult<ConfirmChoi
     /// <summary>
     /// Gets a command that applies modification.
     /// </summary>
-    public RelayCommand3 OkCommand
+    public RelayCommand OkCommand
     {
         get
         {
@@ -163,7 +163,7 @@ internal sealed class DialogViewModel : ViewModelBase, IDialogResult<ConfirmChoi
 
             var okAction = new Action<object>(@this.OnOk);
             var canOk = new Predicate<object>(this.CanOk);
-            var command = new RelayCommand3(okAction, canOk);
+            var command = new RelayCommand(okAction, canOk);
 
             return command;
         }
@@ -172,14 +172,14 @@ internal sealed class DialogViewModel : ViewModelBase, IDialogResult<ConfirmChoi
     /// <summary>
     /// Gets a command that cancels modification.
     /// </summary>
-    public RelayCommand3 CancelCommand
+    public RelayCommand CancelCommand
     {
         get
         {
             var @this = this;
 
             var cancelAction = new Action<object>(@this.OnCancel);
-            var command = new RelayCommand3(cancelAction, null);
+            var command = new RelayCommand(cancelAction, null);
 
             return command;
         }
@@ -194,7 +194,7 @@ internal sealed class DialogViewModel : ViewModelBase, IDialogResult<ConfirmChoi
         {
             var @this = this;
 
-            var hasError = !string.IsNullOrEmpty(@this.Validate(nameof(Text)));
+            var hasError = !string.IsNullOrEmpty(@this.GetPropertyError(nameof(Text)));
 
             return hasError;
         }
