@@ -4,6 +4,7 @@
  * BackgroundArea lies behind it. It carries out CommandHub.DefaultCommand.
  */
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Input;
 
 namespace App
@@ -22,6 +23,19 @@ namespace App
         {
             MainViewModel viewModel = (MainViewModel)DataContext;
             viewModel.ShowPage(viewModel.SelectedPage);
+        }
+
+        /// <summary>
+        /// Choosing the page that is already selected shows it anew, where a trainer list or a
+        /// trainer page has taken its place; choosing another one shows it through the selection.
+        /// </summary>
+        private void OnPageChosen(object sender, MouseButtonEventArgs e)
+        {
+            if (((ListBoxItem)sender).IsSelected)
+            {
+                MainViewModel viewModel = (MainViewModel)DataContext;
+                viewModel.ShowPage(viewModel.SelectedPage);
+            }
         }
     }
 }
