@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using App;
 using Xunit;
 
@@ -33,6 +36,22 @@ public class LogTests
 
         LogCommands.ClearLogCommand.Execute(null);
         Assert.Empty(LogCommands.Entries);
+    }
+
+    [Fact]
+    public async Task The_entries_tell_their_views_of_each_new_entry_and_of_the_clear()
+    {
+        LogCommands.ClearLogCommand.Execute(null);
+        SemaphoreSlim heard = new SemaphoreSlim(0);
+        NotifyCollectionChangedEventHandler view = (sender, e) => heard.Release();
+        LogCommands.Entries.CollectionChanged += view;
+
+        LogCommands.LogInfo("seen");
+        Assert.True(await heard.WaitAsync(TimeSpan.FromSeconds(10)));
+        LogCommands.ClearLogCommand.Execute(null);
+        Assert.True(await heard.WaitAsync(TimeSpan.FromSeconds(10)));
+
+        LogCommands.Entries.CollectionChanged -= view;
     }
 
     [Fact]
