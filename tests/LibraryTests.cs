@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
+using App;
 using Xunit;
 
 public class LibraryTests
@@ -62,5 +63,50 @@ public class LibraryTests
         await GlobalState.LoadAllGamesAsync();
 
         Assert.Contains(GlobalState.AllGamesList, title => title.Name == "Kept");
+    }
+
+    private static async Task<string[]> ListedTrainers()
+    {
+        await TrainerFolderWatcher.gate.WaitAsync();
+        try
+        {
+            return GlobalState.GetGameGroups().Select(trainer => trainer.FilePath).OrderBy(path => path).ToArray();
+        }
+        finally
+        {
+            TrainerFolderWatcher.gate.Release();
+        }
+    }
+
+    private static async Task UntilListed(string path)
+    {
+        for (int i = 0; i < 100 && !(await ListedTrainers()).Contains(path); i++)
+        {
+            await Task.Delay(50);
+        }
+    }
+
+    [Fact]
+    public async Task The_trainer_folders_list_each_trainer_once_and_leave_out_unreadable_files()
+    {
+        string folder = Directory.CreateDirectory(Path.Combine(TestEnvironment.Home, "trainers")).FullName;
+        byte[] marker = GlobalState.StubNameBytes.ToArray();
+        byte[] trainer = marker.Concat(new byte[40]).ToArray();
+        string listed = Path.Combine(folder, "listed.exe");
+        File.WriteAllBytes(listed, trainer);
+        // A marker without the 39 bytes that must follow it makes TrainerInfo throw.
+        File.WriteAllBytes(Path.Combine(folder, "unreadable.exe"), marker);
+
+        await TrainerFolderWatcher.RefreshAsync(new[] { folder });
+        Assert.Equal(new[] { listed }, await ListedTrainers());
+
+        File.WriteAllBytes(Path.Combine(folder, "unreadable2.exe"), marker);
+        string added = Path.Combine(folder, "added.exe");
+        File.WriteAllBytes(added, trainer);
+        await UntilListed(added);
+        await Task.Delay(200);
+        Assert.Equal(new[] { added, listed }, await ListedTrainers());
+
+        await TrainerFolderWatcher.RefreshAsync(Array.Empty<string>());
     }
 }

@@ -39,18 +39,18 @@ namespace App
             watching = true;
             context = SynchronizationContext.Current;
             UserSettings.Instance.StandaloneTrainerDirectories.CollectionChanged += OnFoldersChanged;
-            _ = RefreshAsync();
+            _ = RefreshAsync(UserSettings.Instance.StandaloneTrainerDirectories);
         }
 
         private static void OnFoldersChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            _ = RefreshAsync();
+            _ = RefreshAsync(UserSettings.Instance.StandaloneTrainerDirectories);
         }
 
         /// <summary>
-        /// Lists the trainer files of every trainer folder anew and watches those folders.
+        /// Lists the trainer files of the given trainer folders anew and watches those folders.
         /// </summary>
-        internal static async Task RefreshAsync()
+        internal static async Task RefreshAsync(IEnumerable<string> folders)
         {
             await gate.WaitAsync();
             try
@@ -61,7 +61,7 @@ namespace App
                 }
                 watchers.Clear();
                 List<TrainerInfo> found = new List<TrainerInfo>();
-                foreach (string folder in UserSettings.Instance.StandaloneTrainerDirectories.Where(Directory.Exists))
+                foreach (string folder in folders.Where(Directory.Exists))
                 {
                     found.AddRange(Directory.EnumerateFiles(folder).Select(Identify).Where(trainer => trainer != null));
                     FileSystemWatcher watcher = new FileSystemWatcher(folder);
@@ -115,7 +115,7 @@ namespace App
 
         /// <summary>
         /// A trainer is an .exe or .offline file that TrainerInfo recognises; anything else, or a
-        /// file that is gone, gives null.
+        /// file that is gone or can't be read, gives null.
         /// </summary>
         private static TrainerInfo Identify(string path)
         {
@@ -129,7 +129,7 @@ namespace App
                 TrainerInfo trainer = new TrainerInfo(new FileInfo(path));
                 return trainer.IsUnrecognized ? null : trainer;
             }
-            catch (IOException)
+            catch (Exception)
             {
                 return null;
             }
