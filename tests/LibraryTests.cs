@@ -87,7 +87,7 @@ public class LibraryTests
     }
 
     [Fact]
-    public async Task The_trainer_folders_list_each_trainer_once_and_leave_out_unreadable_files()
+    public async Task The_trainer_folders_list_each_trainer_once_its_content_is_there_and_leave_out_unreadable_files()
     {
         string folder = Directory.CreateDirectory(Path.Combine(TestEnvironment.Home, "trainers")).FullName;
         byte[] marker = GlobalState.StubNameBytes.ToArray();
@@ -100,12 +100,17 @@ public class LibraryTests
         await TrainerFolderWatcher.RefreshAsync(new[] { folder });
         Assert.Equal(new[] { listed }, await ListedTrainers());
 
+        // Events are handled in turn, so once added.exe is listed, late.exe was read while empty.
+        string late = Path.Combine(folder, "late.exe");
+        File.Create(late).Dispose();
         File.WriteAllBytes(Path.Combine(folder, "unreadable2.exe"), marker);
         string added = Path.Combine(folder, "added.exe");
         File.WriteAllBytes(added, trainer);
         await UntilListed(added);
+        File.WriteAllBytes(late, trainer);
+        await UntilListed(late);
         await Task.Delay(200);
-        Assert.Equal(new[] { added, listed }, await ListedTrainers());
+        Assert.Equal(new[] { added, late, listed }, await ListedTrainers());
 
         await TrainerFolderWatcher.RefreshAsync(Array.Empty<string>());
     }

@@ -1,8 +1,8 @@
 /*
  * Keeps GlobalState's list of local trainer files in step with the trainer folders that the
  * settings hold: it lists each folder's trainer files, and watches the folders for files that come,
- * go or are renamed. Every change to the list is made while holding gate, on the thread that
- * started the watching.
+ * change, go or are renamed. Every change to the list is made while holding gate, on the thread
+ * that started the watching.
  */
 using System;
 using System.Collections.Generic;
@@ -66,6 +66,7 @@ namespace App
                     found.AddRange(Directory.EnumerateFiles(folder).Select(Identify).Where(trainer => trainer != null));
                     FileSystemWatcher watcher = new FileSystemWatcher(folder);
                     watcher.Created += (sender, e) => OnFileChanged(null, e.FullPath);
+                    watcher.Changed += (sender, e) => OnFileChanged(e.FullPath, e.FullPath);
                     watcher.Deleted += (sender, e) => OnFileChanged(e.FullPath, null);
                     watcher.Renamed += (sender, e) => OnFileChanged(e.OldFullPath, e.FullPath);
                     watcher.EnableRaisingEvents = true;
