@@ -1,8 +1,8 @@
 /*
  * Keeps GlobalState's list of local trainer files in step with the trainer folders that the
  * settings hold: it lists each folder's trainer files, and watches the folders for files that come,
- * go or are renamed. Every change to the list is made while holding gate, on the thread that
- * started the watching.
+ * change, go or are renamed. Every change to the list is made while holding gate, on the thread
+ * that started the watching.
  */
 using System;
 using System.Collections.Generic;
@@ -39,18 +39,18 @@ namespace App
             watching = true;
             context = SynchronizationContext.Current;
             UserSettings.Instance.StandaloneTrainerDirectories.CollectionChanged += OnFoldersChanged;
-            _ = RefreshAsync();
+            _ = RefreshAsync(UserSettings.Instance.StandaloneTrainerDirectories);
         }
 
         private static void OnFoldersChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            _ = RefreshAsync();
+            _ = RefreshAsync(UserSettings.Instance.StandaloneTrainerDirectories);
         }
 
         /// <summary>
-        /// Lists the trainer files of every trainer folder anew and watches those folders.
+        /// Lists the trainer files of the given trainer folders anew and watches those folders.
         /// </summary>
-        internal static async Task RefreshAsync()
+        internal static async Task RefreshAsync(IEnumerable<string> folders)
         {
             await gate.WaitAsync();
             try
@@ -61,11 +61,12 @@ namespace App
                 }
                 watchers.Clear();
                 List<TrainerInfo> found = new List<TrainerInfo>();
-                foreach (string folder in UserSettings.Instance.StandaloneTrainerDirectories.Where(Directory.Exists))
+                foreach (string folder in folders.Where(Directory.Exists))
                 {
                     found.AddRange(Directory.EnumerateFiles(folder).Select(Identify).Where(trainer => trainer != null));
                     FileSystemWatcher watcher = new FileSystemWatcher(folder);
                     watcher.Created += (sender, e) => OnFileChanged(null, e.FullPath);
+                    watcher.Changed += (sender, e) => OnFileChanged(e.FullPath, e.FullPath);
                     watcher.Deleted += (sender, e) => OnFileChanged(e.FullPath, null);
                     watcher.Renamed += (sender, e) => OnFileChanged(e.OldFullPath, e.FullPath);
                     watcher.EnableRaisingEvents = true;
@@ -115,7 +116,7 @@ namespace App
 
         /// <summary>
         /// A trainer is an .exe or .offline file that TrainerInfo recognises; anything else, or a
-        /// file that is gone, gives null.
+        /// file that is gone or can't be read, gives null.
         /// </summary>
         private static TrainerInfo Identify(string path)
         {
@@ -129,7 +130,7 @@ namespace App
                 TrainerInfo trainer = new TrainerInfo(new FileInfo(path));
                 return trainer.IsUnrecognized ? null : trainer;
             }
-            catch (IOException)
+            catch (Exception)
             {
                 return null;
             }
