@@ -21,6 +21,8 @@ internal static class HiddenStrings
         [-1980109255] = PlaceholderImage,
         // The media type of ImageService.EmptyContent.
         [-1980124265] = "text/plain",
+        // The prefix of a game's launch address, followed by its launch id (an absolute URI).
+        [-1980133349] = "https://launch.invalid/",
     };
 
     internal static string Text(int id)
