@@ -134,7 +134,8 @@ namespace App
             {
                 TrainerInfo file = new TrainerInfo(new FileInfo(trainerFile));
                 int.TryParse(file.TrainerId, out int trainerId);
-                model = new Trainer(0, 0, trainerId, file.TrainerId, file.DisplayName, file.DisplayName, string.Empty, engine.HasLocalHotkeyHook);
+                int.TryParse(Path.GetFileNameWithoutExtension(trainerFile).Split('_').ElementAtOrDefault(1), out int titleId);
+                model = new Trainer(titleId, 0, trainerId, file.TrainerId, file.DisplayName, file.DisplayName, string.Empty, engine.HasLocalHotkeyHook);
             }
             else
             {
