@@ -57,10 +57,20 @@ public class LibraryTests
     [Fact]
     public async Task The_catalogue_keeps_its_titles_when_the_server_answers_nothing()
     {
-        GlobalState.AllGamesList.Add(new GameTitle2 { Titleid = 5, Name = "Kept" });
+        // The stand-in server answers nothing while its catalogue file is set aside.
+        string catalogue = Path.Combine(AppContext.BaseDirectory, "server", "games.json");
+        File.Move(catalogue, catalogue + ".aside", true);
+        try
+        {
+            GlobalState.AllGamesList.Add(new GameTitle2 { Titleid = 5, Name = "Kept" });
 
-        await GlobalState.LoadAllGamesAsync();
+            await GlobalState.LoadAllGamesAsync();
 
-        Assert.Contains(GlobalState.AllGamesList, title => title.Name == "Kept");
+            Assert.Contains(GlobalState.AllGamesList, title => title.Name == "Kept");
+        }
+        finally
+        {
+            File.Move(catalogue + ".aside", catalogue, true);
+        }
     }
 }
