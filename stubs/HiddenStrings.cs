@@ -48,6 +48,8 @@ internal static class StringResources
 internal static class ResourceLookup
 {
     public static string GetString(int id) => HiddenStrings.Text(id);
+
+    public static string aadk(int id) => HiddenStrings.Text(id);
 }
 
 internal sealed class ResourceTable

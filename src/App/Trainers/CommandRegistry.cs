@@ -20,7 +20,6 @@ using Microsoft.Win32;
 using System.Buffers;
 using System.Buffers.Text;
 using System.Runtime.Intrinsics;
-using Neo.Lua;
 using System.Security.AccessControl;
 using System.ComponentModel.DataAnnotations;
 using System.Collections.Concurrent;
@@ -28,14 +27,11 @@ using System.Reflection.PortableExecutable;
 using System.Windows.Controls.Primitives;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Net.Http;
-using System.Management;
-using System.Windows.Forms;
 using System.Reflection.Emit;
 using System.Linq.Expressions;
 using System.Net.Sockets;
 using Mono.Cecil;
 using Mono.Cecil.Cil;
-using AuraServiceLib;
 
 namespace App.Trainers
 {
