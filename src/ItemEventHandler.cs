@@ -1,0 +1,1 @@
+public delegate void ItemEventHandler(object sender, ItemsChangedEventArgs e);
