@@ -1,0 +1,6 @@
+/*
+ * What an OffsetCursor holds an offset into; nothing in the code shows its members.
+ */
+public interface IChangeSink
+{
+}
