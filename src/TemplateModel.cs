@@ -1,0 +1,6 @@
+/*
+ * The kind an OptionsModel keeps; nothing in the source shows what it holds.
+ */
+public sealed class TemplateModel
+{
+}
