@@ -21,8 +21,7 @@ namespace App
         /// </summary>
         private void OnDefaultCommand(object sender, ExecutedRoutedEventArgs e)
         {
-            MainViewModel viewModel = (MainViewModel)DataContext;
-            viewModel.ShowPage(viewModel.SelectedPage);
+            ShowSelectedPage();
         }
 
         /// <summary>
@@ -33,9 +32,14 @@ namespace App
         {
             if (((ListBoxItem)sender).IsSelected)
             {
-                MainViewModel viewModel = (MainViewModel)DataContext;
-                viewModel.ShowPage(viewModel.SelectedPage);
+                ShowSelectedPage();
             }
+        }
+
+        private void ShowSelectedPage()
+        {
+            MainViewModel viewModel = (MainViewModel)DataContext;
+            viewModel.ShowPage(viewModel.SelectedPage);
         }
     }
 }
