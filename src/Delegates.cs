@@ -1,6 +1,6 @@
 /// <summary>
-/// Event handler signatures with a sender and an argument object, plus callbacks that compute a
-/// ulong from a Register2, build a byte array from a source, or test a ProviderBase.
+/// Callbacks that compute a ulong from a Register2 or test a ProviderBase. The event handler
+/// signatures and the byte-array factory that stood here have files of their own.
 /// </summary>
 public delegate ulong ComputeFunc(Register2 register, int first, int second);
 

@@ -1,7 +1,8 @@
 /*
  * The program's start: loads the settings and the usage data, shows the main window with the root
- * view model and its first page, starts the keyboard lighting, and saves both when the program exits. It stands in a namespace of its own, so that
- * its name does not hide the namespace App from code that names the program's classes as App.X.
+ * view model and its first page, starts the keyboard lighting, and saves both when the program
+ * exits. It stands in a namespace of its own, so that its name does not hide the namespace App
+ * from code that names the program's classes as App.X.
  */
 using System;
 using System.Windows;
