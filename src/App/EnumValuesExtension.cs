@@ -69,7 +69,8 @@ namespace App
         {
             // Values are boxed as object so the filter and the converter below can handle any enum
             // type.
-            var enumValues = Enum.GetValues(GetEnumType()).Cast<object>();
+            var enumType = GetEnumType();
+            var enumValues = Enum.GetValues(Nullable.GetUnderlyingType(enumType) ?? enumType).Cast<object>();
 
             // Values rejected by IsVisible are dropped before conversion, and ToArray fixes the
             // result as an array.
