@@ -133,9 +133,9 @@ namespace App.Trainers
 		}
 
 		/// <summary>
-		/// Sends the trainer list first, then the pairing message. IsConnecting is cleared only
-		/// when the channel call returns true, so a false result keeps the Connect and code-refresh
-		/// commands disabled.
+		/// Sends the trainer list first, then the pairing message. IsConnecting is cleared when
+		/// the channel call returns true or an exception is caught, so a false result keeps the
+		/// Connect and code-refresh commands disabled.
 		/// </summary>
 		private async Task RegisterAsync()
 		{
@@ -171,6 +171,7 @@ namespace App.Trainers
 			}
 			catch (Exception exception)
 			{
+				this.IsConnecting = false;
 				MessageBoxHelper.agbb(exception.Message.ToString(), cev.aadk(1410780942));
 			}
 		}
