@@ -127,7 +127,7 @@ public sealed class HomeViewModel : ViewModelBase
                 // This tops the list up to three from TopGames; with one flagged game, gamesToAdd
                 // is 2 and TopGames[0] and TopGames[1] are appended after it.
                 var gamesToAdd = TopFiveGames.Count < 3 ? 3 - TopFiveGames.Count : 0;
-                for (var i = 0; i < gamesToAdd; i++)
+                for (var i = 0; i < gamesToAdd && i < serverResult.TopGames.Count; i++)
                     TopFiveGames.Add(serverResult.TopGames[i]);
             }
 
