@@ -18,6 +18,7 @@ internal static partial class AppHelpers
         {
             long? contentLength;
             using var response = await client.GetAsync(url, HttpCompletionOption.ResponseHeadersRead);
+            response.EnsureSuccessStatusCode();
             contentLength = response.Content.Headers.ContentLength;
             using var source = await response.Content.ReadAsStreamAsync();
             // Without a known length no percentage can be computed, so no progress is reported at
