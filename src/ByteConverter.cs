@@ -100,11 +100,11 @@ public static partial class ByteConverter
         {
             return FromValue(typeof(T) == typeof(char) ? (short)(char)(object)value : (short)(object)value);
         }
-        // ushort and uint are widened to the next larger signed type so that no value turns
-        // negative; for example, 0xFFFFFFFFu is passed as 4294967295L.
+        // ushort and uint are reinterpreted as the signed type of the same width, keeping their
+        // bit pattern and byte count; for example, 0xFFFFFFFFu is passed as -1.
         if (typeof(T) == typeof(ushort))
         {
-            return FromValue((int)(ushort)(object)value);
+            return FromValue(unchecked((short)(ushort)(object)value));
         }
         if (typeof(T) == typeof(int))
         {
@@ -112,7 +112,7 @@ public static partial class ByteConverter
         }
         if (typeof(T) == typeof(uint))
         {
-            return FromValue((long)(uint)(object)value);
+            return FromValue(unchecked((int)(uint)(object)value));
         }
         if (typeof(T) == typeof(long))
         {
