@@ -318,8 +318,8 @@ internal static partial class ByteFormatter2
     }
 
     /// <summary>
-    /// Writes bits 9 down to 0 of the byte array, most significant first, so {0x05, 0x02} gives
-    /// 1000000101; length only sets the builder's starting capacity.
+    /// Writes bits length-1 down to 0 of the byte array, most significant first, so {0x05, 0x02}
+    /// with length 10 gives 1000000101; bits past the array's end are not read.
     /// </summary>
     public static string ToBinaryString(byte[] bytes, int length)
     {
@@ -330,7 +330,7 @@ internal static partial class ByteFormatter2
 
         var builder = new StringBuilder(length);
 
-        for (var index = 10 - 1; index >= 0; index--)
+        for (var index = Math.Min(length, bits.Length) - 1; index >= 0; index--)
             builder.Append(!bits.Get(index) ? "0" : "1");
 
         return builder.ToString();
