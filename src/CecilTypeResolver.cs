@@ -50,25 +50,25 @@ public static class CecilTypeResolver
 	/// </summary>
 	private static readonly Dictionary<string, ulong> PrimitiveSizes = new(14)
 	                                                                   {
-		                                                                   {"bool", 1},
-		                                                                   {"sbyte", 1},
-		                                                                   {"byte", 1},
-		                                                                   {"char", 2},
-		                                                                   {"short", 2},
-		                                                                   {"ushort", 2},
-		                                                                   {"single", 4},
-		                                                                   {"int", 4},
-		                                                                   {"uint", 4},
-		                                                                   {"double", 8},
-		                                                                   {"long", 8},
-		                                                                   {"ulong", 8},
+		                                                                   {"Boolean", 1},
+		                                                                   {"SByte", 1},
+		                                                                   {"Byte", 1},
+		                                                                   {"Char", 2},
+		                                                                   {"Int16", 2},
+		                                                                   {"UInt16", 2},
+		                                                                   {"Single", 4},
+		                                                                   {"Int32", 4},
+		                                                                   {"UInt32", 4},
+		                                                                   {"Double", 8},
+		                                                                   {"Int64", 8},
+		                                                                   {"UInt64", 8},
 		                                                                   {
-			                                                                   "uintptr", (ulong)(ModuleLoader.Index.Is32Bit
+			                                                                   "UIntPtr", (ulong)(ModuleLoader.Index.Is32Bit
 				                                                                   ? 4
 				                                                                   : 8)
 		                                                                   },
 		                                                                   {
-			                                                                   "intptr", (ulong)(ModuleLoader.Index.Is32Bit
+			                                                                   "IntPtr", (ulong)(ModuleLoader.Index.Is32Bit
 				                                                                   ? 4
 				                                                                   : 8)
 		                                                                   }
@@ -211,12 +211,12 @@ public static class CecilTypeResolver
 		if (groups.Count == 1)
 			type = groups.First();
 
-		if (type != null || !input.Contains("/"))
+		if (type != null || (!input.Contains("/") && !input.Contains(".")))
 			return new Tuple<TypeDefinition?, string[]>(type, generics);
 
-		// When the name contains '/', each full name with '/' turned into '.' is tested for ending
-		// with the input, and again only a single match is accepted.
-		value  = input;
+		// When the name contains '/' or '.', each full name with '/' turned into '.' is tested for
+		// ending with the input, also with '/' turned into '.', and again only a single match is accepted.
+		value  = input.Replace('/', '.');
 		groups = AssemblyTypeIndex.AllTypes.Where(x => x.FullName.Replace('/', '.')
 		                                           .EndsWith(value))
 		                     .ToList();
@@ -329,7 +329,7 @@ public static class CecilTypeResolver
 
 		// Any name not in the table, including reference types and value types that cannot be
 		// resolved, counts as pointer size: 8 on 64-bit, 4 on 32-bit.
-		return PrimitiveSizes.TryGetValue(type.Name, out ulong size) ? size : PrimitiveSizes["uintptr"];
+		return PrimitiveSizes.TryGetValue(type.Name, out ulong size) ? size : PrimitiveSizes["UIntPtr"];
 	}
 
 	/// <summary>
