@@ -245,17 +245,17 @@ public sealed class EncodedValue
         }
         else if (i >= -128 && i <= 127)
         {
-            WriteUInt((uint)((sbyte)i));
-            if (i < 0) GetBytes().Add(0);
+            WriteUInt((byte)i);
         }
         else if (i >= -32768 && i <= 32767)
         {
-            WriteUInt((uint)((short)i));
-            if (i < 0) { GetBytes().Add(0); GetBytes().Add(0); }
+            WriteUInt((ushort)i);
+            if (GetBytes().Count < 2) GetBytes().Add(0);
         }
         else
         {
             WriteUInt((uint)i);
+            while (GetBytes().Count < 4) GetBytes().Add(0);
         }
     }
 
