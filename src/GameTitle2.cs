@@ -357,7 +357,7 @@ public sealed class GameTitle2 : ViewModelBase
         // The shared call must complete with a Task<bool>. Tracking changes only when it reports
         // true, so a refused call leaves the title and every view untouched.
         if (!await (Task<bool>)SessionHost.GetSharedInstance().Invoke(SessionHost.GetContext(), "7Roj@gd47l", new object[] { Titleid })) return;
-        IsTracked = !IsTracked;
+        IsTracked = IsTracked != true;
 
         // IsTracked has a plain setter, so the computed IsTrackedBindable is refreshed by name to
         // update its bindings.
@@ -421,6 +421,7 @@ public sealed class GameTitle2 : ViewModelBase
             // can be read from its Year. For example, 400 days gives year 2 and the text "1 years
             // ago". 3 days gives year 1 and "3 days ago". Under one day gives "Today".
             var ts = DateTime.Now.Subtract(AddedDate);
+            if (ts < TimeSpan.Zero) ts = TimeSpan.Zero;
             var dt = new DateTime(ts.Ticks, DateTimeKind.Local);
             ts = TimeSpan.FromTicks(dt.Ticks);
             return dt.Year > 1 ? $"{dt.Year - 1} years ago" : ts.Days != 0 ? $"{ts.Days} days ago" : "Today";
@@ -439,6 +440,7 @@ public sealed class GameTitle2 : ViewModelBase
             // measures from now, so the result is "Today".
             var com = DatetimeModified ?? (TheDate == default ? DateTime.Now : TheDate);
             var ts = DateTime.Now.Subtract(com);
+            if (ts < TimeSpan.Zero) ts = TimeSpan.Zero;
             var dt = new DateTime(ts.Ticks, DateTimeKind.Local);
             ts = TimeSpan.FromTicks(dt.Ticks);
             // Uses the same year-from-ticks conversion as LastAddedString. For example, 800 days
