@@ -80,9 +80,10 @@ static class ImageService
         else
             try
             {
+                BitmapSource bitmap = DecodeBitmap(imageArray);
                 // TryAdd keeps the bytes already stored if another call cached this ID first.
                 ImageCache.TryAdd(gameID, imageArray);
-                return DecodeBitmap(imageArray);
+                return bitmap;
             }
             catch
             {
