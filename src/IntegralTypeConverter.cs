@@ -9,11 +9,11 @@ using System.Globalization;
 public sealed class IntegralTypeConverter : TypeConverter
 {
     /// <summary>
-    /// Reports string as the only accepted source type; no string parsing is done in this class.
+    /// Reports only the source types the base TypeConverter accepts; no string parsing is done in this class.
     /// </summary>
     public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
     {
-        return sourceType == typeof(string);
+        return base.CanConvertFrom(context, sourceType);
     }
 
     // Overrides the ConvertTo method of TypeConverter.
