@@ -58,9 +58,9 @@ public sealed class ItemTextCache
     /// </summary>
     public ItemTextCache(NativeMethods2.AddressTable table)
     {
-        // "%" is used for a 32-bit target and "%%" otherwise. This one string formats fields 14 to
+        // "X8" is used for a 32-bit target and "X16" otherwise. This one string formats fields 14 to
         // 36, so those texts follow the target's width while 01 to 07 do not.
-        var start = App.ProcessScanner.Instance.TargetProcess.Is32Bit ? "%" : "%%";
+        var start = App.ProcessScanner.Instance.TargetProcess.Is32Bit ? "X8" : "X16";
         _itemText20 = table.Value20.ToString(start);
         _itemText21 = table.Value21.ToString(start);
         _itemText22 = table.Value22.ToString(start);
@@ -85,7 +85,7 @@ public sealed class ItemTextCache
         _itemText04 = table.Value04.ToString("X");
         _itemText05 = table.Value05.ToString("X");
         _itemText06 = table.Value06.ToString("X");
-        _itemText07 = table.Flags.ToString("%");
+        _itemText07 = table.Flags.ToString();
         // Bits are read from the int produced by the cast, and a BitArray built from an int array
         // numbers bits from the least significant, so Get(0) is the 0x1 bit and Get(10) the 0x400
         // bit. For example Flags = 0x41 sets bits 0 and 6, so _itemText13 and _itemText10 get the
