@@ -104,7 +104,7 @@ public static partial class MemoryHelper
         byte[] arr = new byte[len];
         
         var ptrObj = Marshal.AllocHGlobal(len);
-        Marshal.StructureToPtr(value, ptrObj, true);
+        Marshal.StructureToPtr(value, ptrObj, false);
         Marshal.Copy(ptrObj, arr, 0, len);
         Marshal.FreeHGlobal(ptrObj);
         
