@@ -213,8 +213,13 @@ public sealed class ObservableDictionary<T0, T1> : ICollection<KeyValuePair<T0, 
 
     bool ICollection<KeyValuePair<T0, T1>>.Remove(KeyValuePair<T0, T1> item)
     {
-        // Matches on the key alone, so removing (k, 5) also removes a stored (k, 7).
-        return TryRemove(item.Key, out _);
+        // Matches on both key and value, so removing (k, 5) leaves a stored (k, 7).
+        bool flag = ((ICollection<KeyValuePair<T0, T1>>)_dictionaryImplementation).Remove(item);
+        if (flag)
+        {
+            CollectionChangedNotification();
+        }
+        return flag;
     }
 
     IEnumerator<KeyValuePair<T0, T1>> IEnumerable<KeyValuePair<T0, T1>>.GetEnumerator()
