@@ -167,9 +167,9 @@ public class SkinDictionary : ResourceDictionary
     private void ApplyAccentColor(Color color)
     {
         skinDictionary["BlendColorKey"] = color;
-        skinDictionary["BlendColorBrushKey"] = color;
+        skinDictionary["BlendColorBrushKey"] = new SolidColorBrush(color);
         skinDictionary["TextColorKey"] = color;
-        skinDictionary["WarColorBrushKey"] = color;
+        skinDictionary["WarColorBrushKey"] = new SolidColorBrush(color);
     }
 
     private void UpdateSkinDictionary()
