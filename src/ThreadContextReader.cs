@@ -249,7 +249,10 @@ public sealed partial class ThreadContextReader : IDisposable
 
     public ThreadEntry GetThreadInfo() => _threadObj;
 
-    public bool IsThreadHandleEmpty() => TerminateThread(_threadHandle, 0);
+    public bool IsThreadHandleEmpty() => _threadHandle == IntPtr.Zero;
+
+    [DllImport("kernel32.dll", SetLastError = true)]
+    private static extern int ResumeThread(IntPtr hThread);
 
     private void InitThread()
     {
@@ -262,6 +265,7 @@ public sealed partial class ThreadContextReader : IDisposable
         if (_threadHandle == IntPtr.Zero)
         { LogCommands.LogError("Error OpenThread"); return; }
 
+        bool suspended = false;
         try
         {
             // SuspendThread reports failure with the sentinel (DWORD)-1, which is why the result
@@ -272,6 +276,7 @@ public sealed partial class ThreadContextReader : IDisposable
                 // handle.
                 LogCommands.LogError("Error Suspend thread"); return;
             }
+            suspended = true;
             // ContextFlags.All requests every register group in a single GetThreadContext call.
             AddressTable context = new AddressTable
             {
@@ -311,6 +316,10 @@ public sealed partial class ThreadContextReader : IDisposable
             // The finally block runs on every path after a successful open, including the early
             // return on a failed suspend, while _threadHandle itself keeps the value of the
             // now-closed handle.
+            if (suspended)
+            {
+                ResumeThread(_threadHandle);
+            }
             CloseHandle(_threadHandle);
         }
     }
