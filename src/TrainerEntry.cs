@@ -114,9 +114,9 @@ public sealed class TrainerEntry : ViewModelBase
     /// The average is the rating total divided by the vote count, clamped to 0 to 5. For example,
     /// 18 over 4 votes gives 4.5. RatingValue returns the same number unformatted.
     /// </summary>
-    public string Rating => Math.Clamp(_onlineTrainer.Authorrating / _onlineTrainer.Authorvotes, 0d, 5d).ToString(StringTable2.Get(-1980169937));
+    public string Rating => Math.Clamp(_onlineTrainer.Authorvotes == 0 ? 0d : _onlineTrainer.Authorrating / _onlineTrainer.Authorvotes, 0d, 5d).ToString(StringTable2.Get(-1980169937));
 
-    public double RatingValue => Math.Clamp(_onlineTrainer.Authorrating / _onlineTrainer.Authorvotes, 0d, 5d);
+    public double RatingValue => Math.Clamp(_onlineTrainer.Authorvotes == 0 ? 0d : _onlineTrainer.Authorrating / _onlineTrainer.Authorvotes, 0d, 5d);
 
     public double Userratings
     {
