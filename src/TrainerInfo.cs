@@ -55,7 +55,7 @@ public sealed class TrainerInfo : ViewModelBase
             ReadOnlySpan<byte> content = null;
             bool read = false;
             // Retries every 50 ms until the read succeeds, so a file that stays locked holds the
-            // constructor here; only a missing file ends the loop early.
+            // constructor here; a missing or inaccessible file ends the loop early.
             while (!read)
             {
                 try
@@ -63,7 +63,7 @@ public sealed class TrainerInfo : ViewModelBase
                     content = File.ReadAllBytes(FilePath).AsSpan();
                     read = true;
                 }
-                catch (FileNotFoundException)
+                catch (Exception e) when (e is FileNotFoundException || e is DirectoryNotFoundException || e is UnauthorizedAccessException)
                 {
                     // Returning here skips the "Unknown Game" default at the end, so GameName
                     // stays null.
@@ -87,14 +87,14 @@ public sealed class TrainerInfo : ViewModelBase
                 if (data[0] != 0)
                 {
                     // Three fields sit 64 bytes apart, each decoded from its first 63 bytes and
-                    // trimmed of whitespace: the game name, a verified flag that counts only when
+                    // trimmed of zero padding and whitespace: the game name, a verified flag that counts only when
                     // it reads exactly "1", and the trainer id. For example, a 10-byte marker at
                     // index 1000 puts the name at 1049, the flag at 1113 and the id at 1177.
-                    GameName = Encoding.UTF8.GetString(data.Slice(0, 63)).Trim();
+                    GameName = Encoding.UTF8.GetString(data.Slice(0, 63)).TrimEnd('\0').Trim();
                     data = data.Slice(64);
-                    IsVerified = Encoding.UTF8.GetString(data.Slice(0, 63)).Trim() == "1";
+                    IsVerified = Encoding.UTF8.GetString(data.Slice(0, 63)).TrimEnd('\0').Trim() == "1";
                     data = data.Slice(64);
-                    TrainerId = Encoding.UTF8.GetString(data.Slice(0, 63)).Trim();
+                    TrainerId = Encoding.UTF8.GetString(data.Slice(0, 63)).TrimEnd('\0').Trim();
                 }
             }
             else
