@@ -346,10 +346,9 @@ public sealed class TrainerListViewModel : ViewModelBase
         //Add single choice if remember is activated
         if (RememberChoice)
         {
-            // TryAdd leaves an existing entry for this title unchanged, so an already stored
-            // platform is kept even when a different one is picked.
-            UserSettings.Instance.TrainerListDistributionChoice
-                     .TryAdd(_titleId, mode);
+            // Assigning by key replaces any existing entry for this title, so the latest pick is
+            // the one stored.
+            UserSettings.Instance.TrainerListDistributionChoice[_titleId] = mode;
         }
         else if (UserSettings.Instance.TrainerListDistributionChoice.ContainsKey(_titleId))
             UserSettings.Instance.TrainerListDistributionChoice.Remove(_titleId);
