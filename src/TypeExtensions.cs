@@ -34,7 +34,7 @@ internal static class TypeExtensions
 		{
 			return false;
 		}
-		return definition.Interfaces.Any(implementation => InheritsOrImplements(implementation.InterfaceType.Resolve(), interfaceType));
+		return definition.Interfaces.Any(implementation => implementation.InterfaceType.Resolve() is TypeDefinition resolved && InheritsOrImplements(resolved, interfaceType));
 	}
 
 	public static bool InheritsOrImplements(TypeReference type, TypeReference other)
