@@ -43,6 +43,7 @@ internal sealed class WindowDragHandler
     private void OnPreviewMouseUp(object sender, MouseButtonEventArgs args)
     {
         Detach();
+        _window.ReleaseMouseCapture();
     }
 
     private void OnPreviewMouseMove(object sender, MouseEventArgs args)
