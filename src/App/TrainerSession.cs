@@ -169,12 +169,13 @@ namespace App
 				});
 				PrimaryListener.StartPrimaryListener();
 				bool sent = await PrimaryListener.SendToPrimaryAsync(message);
-				// A successful send clears IsConnecting; a failed send, or an exception caught
-				// below, leaves it set.
+				// A successful send clears IsConnecting; a failed send leaves it set, and an
+				// exception caught below clears it.
 				IsConnecting = !sent;
 			}
 			catch (Exception ex)
 			{
+				IsConnecting = false;
 				Dialogs.ShowMessage(ex.Message.ToString(), "Error");
 			}
 		}
