@@ -130,7 +130,7 @@ public sealed class HomeViewModel : ViewModelBase
                 // is 2, so TopGames[0] and TopGames[1] are added; with three or more recent
                 // trainers, none are added.
                 var remaining = TopFiveGames.Count < 3 ? 3 - TopFiveGames.Count : 0;
-                for (var i = 0; i < remaining; i++)
+                for (var i = 0; i < remaining && i < mbr.TopGames.Count; i++)
                 {
                     TopFiveGames.Add(mbr.TopGames[i]);
                 }
