@@ -16,9 +16,9 @@ public class LibraryTests
         return path;
     }
 
-    private static byte[] Field(string text)
+    private static byte[] Field(string text, char padding = ' ')
     {
-        return Encoding.UTF8.GetBytes(text.PadRight(64));
+        return Encoding.UTF8.GetBytes(text.PadRight(64, padding));
     }
 
     [Fact]
@@ -30,6 +30,9 @@ public class LibraryTests
         Assert.True(trainer.IsVerified);
         Assert.Equal("1234", trainer.TrainerId);
         Assert.False(trainer.IsUnrecognized);
+
+        TrainerInfo zeroPadded = new TrainerInfo(new FileInfo(WriteTrainerFile(new byte[39].Concat(Field("Space Game", '\0')).Concat(Field("1", '\0')).Concat(Field("1234", '\0')).ToArray())));
+        Assert.Equal(("Space Game", true, "1234"), (zeroPadded.DisplayName, zeroPadded.IsVerified, zeroPadded.TrainerId));
 
         // A marker followed by a zero byte carries no details.
         TrainerInfo empty = new TrainerInfo(new FileInfo(WriteTrainerFile(new byte[39 + 64])));
@@ -53,6 +56,11 @@ public class LibraryTests
 
         string shortcut = File.ReadAllText(Path.Combine(desktop, "Space Game.url"));
         Assert.Contains("URL=<shortcut-prefix>77", shortcut);
+
+        // Dates a little ahead of this clock, as from a server in a later time zone, read as today.
+        title.AddedDate = DateTime.Now.AddHours(2);
+        title.DatetimeModified = DateTime.Now.AddHours(2);
+        Assert.Equal(("Today", "Today"), (title.LastAddedString, title.LastModified));
     }
 
     [Fact]

@@ -24,5 +24,7 @@ public class TrainerListTests
         TrainerEntry short_ = new TrainerEntry(new GameInfo { Features = "one,two" }, 12, false);
         Assert.Equal(new[] { "one", "two" }, short_.TrainerOptions);
         Assert.Equal(string.Empty, short_.Distribution);
+        // A trainer nobody has rated yet rates 0.
+        Assert.Equal(0d, short_.RatingValue);
     }
 }
