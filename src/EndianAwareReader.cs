@@ -15,41 +15,41 @@ public class EndianAwareReader : System.IO.BinaryReader
 
 	public override short ReadInt16()
 	{
-		return (!SwapBytes) ? base.ReadInt16() : vs.inn(this);
+		return (!SwapBytes) ? base.ReadInt16() : ByteSwappedReads.ReadInt16(this);
 	}
 
 	public override int ReadInt32()
 	{
-		return (!SwapBytes) ? base.ReadInt32() : vs.inp(this);
+		return (!SwapBytes) ? base.ReadInt32() : ByteSwappedReads.ReadInt32(this);
 	}
 
 	public override long ReadInt64()
 	{
-		return (!SwapBytes) ? base.ReadInt64() : vs.inr(this);
+		return (!SwapBytes) ? base.ReadInt64() : ByteSwappedReads.ReadInt64(this);
 	}
 
 	public override ushort ReadUInt16()
 	{
-		return (!SwapBytes) ? base.ReadUInt16() : vs.inm(this);
+		return (!SwapBytes) ? base.ReadUInt16() : ByteSwappedReads.ReadUInt16(this);
 	}
 
 	public override uint ReadUInt32()
 	{
-		return (!SwapBytes) ? base.ReadUInt32() : vs.ino(this);
+		return (!SwapBytes) ? base.ReadUInt32() : ByteSwappedReads.ReadUInt32(this);
 	}
 
 	public override ulong ReadUInt64()
 	{
-		return (!SwapBytes) ? base.ReadUInt64() : vs.inq(this);
+		return (!SwapBytes) ? base.ReadUInt64() : ByteSwappedReads.ReadUInt64(this);
 	}
 
 	public override float ReadSingle()
 	{
-		return (!SwapBytes) ? base.ReadSingle() : vs.ins(this);
+		return (!SwapBytes) ? base.ReadSingle() : ByteSwappedReads.ReadSingle(this);
 	}
 
 	public override double ReadDouble()
 	{
-		return (!SwapBytes) ? base.ReadDouble() : vs.inu(this);
+		return (!SwapBytes) ? base.ReadDouble() : ByteSwappedReads.ReadDouble(this);
 	}
 }
