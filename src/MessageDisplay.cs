@@ -5,7 +5,7 @@ using System.Windows;
 
 internal static class MessageDisplay
 {
-    public static void oow(string text)
+    public static void CopyToClipboard(string text)
     {
         Clipboard.SetText(text);
     }

@@ -42,12 +42,12 @@ public static class LogCommands
             // the message.
             builder.AppendLine($"{entry.DateTime}{StringResources.net(-1980117293)}{entry.Message}");
         }
-        MessageDisplay.oow(builder.ToString());
+        MessageDisplay.CopyToClipboard(builder.ToString());
     }, o => Entries.Count > 0);
 
     public static RelayCommand CreateCopyCommand() => new RelayCommand(o =>
     {
-        MessageDisplay.oow(GetBuffer().Text);
+        MessageDisplay.CopyToClipboard(GetBuffer().Text);
     }, o => GetBuffer().Count > 0);
 
     public static RelayCommand CreateNoOpCommand() => new RelayCommand(o =>
