@@ -135,13 +135,13 @@ public sealed class FundingGame : ViewModelBase
 		}, (_) => CreditsNeeded > 0);
 
 	/// <summary>
-	/// Expects the root ContentPanel to be a Panel whose first child is the library view. The cast
-	/// and Children[0] throw otherwise, and a first child of another type does nothing.
+	/// Expects the root ContentPanel's first child to be the library view. Children[0] throws when
+	/// the panel is empty, and a first child of another type does nothing.
 	/// LoadQueuesAsync is not awaited.
 	/// </summary>
 	internal void RefreshCardView()
 	{
-		LibraryView? view = ((Panel)ViewContextLocator.RootView.ContentPanel).Children[0] as LibraryView;
+		LibraryView? view = ViewContextLocator.RootView.ContentPanel.Children[0] as LibraryView;
 		if (view is not null)
 			((LibraryViewModel)view.DataContext).LoadQueuesAsync();
 	}

@@ -42,47 +42,47 @@ internal static class SoundPlayer
 		switch (instanceOf)
 		{
 		case Notification.Activated:
-			system_sounds.Open(new Uri((int)App.UserSettings.Instance.VoiceSex == 0
+			system_sounds.Open(new Uri(App.UserSettings.Instance.VoiceSex == App.UserSettings.VoiceSex2.Male
 				? StringTable2.net(-1980109472)
 				: StringTable2.net(-1980109497), UriKind.RelativeOrAbsolute));
 			break;
 		case Notification.Deactivated:
-			system_sounds.Open(new Uri((int)App.UserSettings.Instance.VoiceSex == 0
+			system_sounds.Open(new Uri(App.UserSettings.Instance.VoiceSex == App.UserSettings.VoiceSex2.Male
 				? StringTable2.net(-1980109531)
 				: StringTable2.net(-1980109446), UriKind.RelativeOrAbsolute));
 			break;
 		case Notification.PleaseWait:
-			system_sounds.Open(new Uri((int)App.UserSettings.Instance.VoiceSex == 0
+			system_sounds.Open(new Uri(App.UserSettings.Instance.VoiceSex == App.UserSettings.VoiceSex2.Male
 				? StringTable2.net(-1980109596)
 				: StringTable2.net(-1980109511), UriKind.RelativeOrAbsolute));
 			break;
 		case Notification.Error:
-			system_sounds.Open(new Uri((int)App.UserSettings.Instance.VoiceSex == 0
+			system_sounds.Open(new Uri(App.UserSettings.Instance.VoiceSex == App.UserSettings.VoiceSex2.Male
 				? StringTable2.net(-1980109666)
 				: StringTable2.net(-1980109576), UriKind.RelativeOrAbsolute));
 			break;
 		case Notification.TrainerCannotFindGame:
-			system_sounds.Open(new Uri((int)App.UserSettings.Instance.VoiceSex == 0
+			system_sounds.Open(new Uri(App.UserSettings.Instance.VoiceSex == App.UserSettings.VoiceSex2.Male
 				? StringTable2.net(-1980109730)
 				: StringTable2.net(-1980109643), UriKind.RelativeOrAbsolute));
 			break;
 		case Notification.TrainerActivated:
-			system_sounds.Open(new Uri((int)App.UserSettings.Instance.VoiceSex == 0
+			system_sounds.Open(new Uri(App.UserSettings.Instance.VoiceSex == App.UserSettings.VoiceSex2.Male
 				? StringTable2.net(-1980109791)
 				: StringTable2.net(-1980109704), UriKind.RelativeOrAbsolute));
 			break;
 		case Notification.HotkeysMuted:
-			system_sounds.Open(new Uri((int)App.UserSettings.Instance.VoiceSex == 0
+			system_sounds.Open(new Uri(App.UserSettings.Instance.VoiceSex == App.UserSettings.VoiceSex2.Male
 				? StringTable2.net(-1980108824)
 				: StringTable2.net(-1980108861), UriKind.RelativeOrAbsolute));
 			break;
 		case Notification.HotkeysUnmuted:
-			system_sounds.Open(new Uri((int)App.UserSettings.Instance.VoiceSex == 0
+			system_sounds.Open(new Uri(App.UserSettings.Instance.VoiceSex == App.UserSettings.VoiceSex2.Male
 				? StringTable2.net(-1980108875)
 				: StringTable2.net(-1980108914), UriKind.RelativeOrAbsolute));
 			break;
 		case Notification.ANewTrainerUpdateIsAvailable:
-			system_sounds.Open(new Uri((int)App.UserSettings.Instance.VoiceSex == 0
+			system_sounds.Open(new Uri(App.UserSettings.Instance.VoiceSex == App.UserSettings.VoiceSex2.Male
 				? StringTable2.net(-1980109042)
 				: StringTable2.net(-1980108971), UriKind.RelativeOrAbsolute));
 			break;

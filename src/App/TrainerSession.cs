@@ -176,7 +176,7 @@ namespace App
 			catch (Exception ex)
 			{
 				IsConnecting = false;
-				Dialogs.ShowMessage(ex.Message.ToString(), "Error");
+				Dialogs.ShowMessage(ex.Message, "Error");
 			}
 		}
 

@@ -172,7 +172,7 @@ namespace App.Trainers
 			catch (Exception exception)
 			{
 				this.IsConnecting = false;
-				MessageBoxHelper.agbb(exception.Message.ToString(), cev.aadk(1410780942));
+				MessageBoxHelper.agbb(exception.Message, cev.aadk(1410780942));
 			}
 		}
 
