@@ -130,7 +130,7 @@ namespace PayPalCheckoutSdk.Orders
         private static Task<HttpResponse> Refuse(string issue)
         {
             string body = "{\"name\":\"UNPROCESSABLE_ENTITY\",\"details\":[{\"issue\":\"" + issue + "\"}]}";
-            return Task.FromException<HttpResponse>(new HttpException((HttpStatusCode)422, body));
+            return Task.FromException<HttpResponse>(new HttpException(HttpStatusCode.UnprocessableEntity, body));
         }
     }
 
