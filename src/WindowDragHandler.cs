@@ -21,18 +21,16 @@ internal sealed class WindowDragHandler
 
     public void Attach()
     {
-        var window = _window;
-        window.PreviewMouseMove += OnPreviewMouseMove;
-        window.PreviewMouseUp += OnPreviewMouseUp;
-        window.LostMouseCapture += OnCaptureChanged;
+        _window.PreviewMouseMove += OnPreviewMouseMove;
+        _window.PreviewMouseUp += OnPreviewMouseUp;
+        _window.LostMouseCapture += OnCaptureChanged;
     }
 
     public void Detach()
     {
-        var window = _window;
-        window.PreviewMouseMove -= OnPreviewMouseMove;
-        window.PreviewMouseUp -= OnPreviewMouseUp;
-        window.LostMouseCapture -= OnCaptureChanged;
+        _window.PreviewMouseMove -= OnPreviewMouseMove;
+        _window.PreviewMouseUp -= OnPreviewMouseUp;
+        _window.LostMouseCapture -= OnCaptureChanged;
     }
 
     private void OnCaptureChanged(object sender, MouseEventArgs args)
