@@ -14,6 +14,8 @@ using System.Runtime.CompilerServices;
 using System.Text.Json;
 using System.Diagnostics;
 using System.Globalization;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace App
 {
@@ -850,11 +852,31 @@ namespace App
             set => this.email = value;
         }
 
-        [JsonPropertyName("Password")]
+        [JsonIgnore]
         public string Password
         {
             get => this.password;
             set => this.password = value;
+        }
+
+        /// <summary>
+        /// The password as saved: encrypted for the current Windows user. A password saved in plain text before is read as it is.
+        /// </summary>
+        [JsonPropertyName("Password")]
+        public string ProtectedPassword
+        {
+            get => string.IsNullOrEmpty(this.password) ? this.password : Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(this.password), null, DataProtectionScope.CurrentUser));
+            set
+            {
+                try
+                {
+                    this.password = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(value), null, DataProtectionScope.CurrentUser));
+                }
+                catch (Exception)
+                {
+                    this.password = value;
+                }
+            }
         }
 
         [JsonPropertyName("RememberLogin")]
