@@ -63,7 +63,7 @@ internal static class ValueParser
 		}
 		case ValueKind.Double:
 		{
-			float value = NumberParser.igp(text, out error);
+			double value = NumberParser.Double(text, out error);
 			return Tuple.Create(error == null, (object)value);
 		}
 		case ValueKind.String:
